@@ -2,11 +2,6 @@ namespace CalriTix
 {
     partial class Ribbon1 : Microsoft.Office.Tools.Ribbon.RibbonBase
     {
-        /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
         #region Component Designer generated code
 
         /// <summary>
@@ -15,97 +10,112 @@ namespace CalriTix
         /// </summary>
         private void InitializeComponent()
         {
-            this.tabInsert = this.Factory.CreateRibbonTab();
+            this.tab1 = this.Factory.CreateRibbonTab();
             this.group1 = this.Factory.CreateRibbonGroup();
-            this.button1 = this.Factory.CreateRibbonButton();
-            this.launcher_set = this.Factory.CreateRibbonButton();
-            this.group_backup = this.Factory.CreateRibbonGroup();
-            this.btnFileSave = this.Factory.CreateRibbonButton();
-            this.begbtn_insert = this.Factory.CreateRibbonButton();
-            this.ins_img_fiction_name = this.Factory.CreateRibbonButton();
-            this.tabInsert.SuspendLayout();
+            this.button_MakePrint = this.Factory.CreateRibbonButton();
+            this.button_MakeQuestion = this.Factory.CreateRibbonButton();
+            this.button_PictuerInsert = this.Factory.CreateRibbonButton();
+            this.button_MATH30Insert = this.Factory.CreateRibbonButton();
+            this.button_Settings = this.Factory.CreateRibbonButton();
+            this.button_User = this.Factory.CreateRibbonButton();
+            this.button_Help = this.Factory.CreateRibbonButton();
+            this.button_KanriMenu = this.Factory.CreateRibbonButton();
+            this.tab1.SuspendLayout();
             this.group1.SuspendLayout();
-            this.group_backup.SuspendLayout();
             // 
-            // tabInsert
+            // tab1
             // 
-            this.tabInsert.Groups.Add(this.group1);
-            this.tabInsert.Groups.Add(this.group_backup);
-            this.tabInsert.Label = "文書入力";
-            this.tabInsert.Name = "tabInsert";
+            this.tab1.Groups.Add(this.group1);
+            this.tab1.Label = "啓林館DBシステム";
+            this.tab1.Name = "tab1";
             // 
             // group1
             // 
-            this.group1.Items.Add(this.button1);
-            this.group1.Items.Add(this.launcher_set);
-            this.group1.Label = "記事";
+            this.group1.DialogLauncher = this.Factory.CreateRibbonDialogLauncher();
+            this.group1.Items.Add(this.button_MakePrint);
+            this.group1.Items.Add(this.button_MakeQuestion);
+            this.group1.Items.Add(this.button_PictuerInsert);
+            this.group1.Items.Add(this.button_MATH30Insert);
+            this.group1.Items.Add(this.button_Settings);
+            this.group1.Items.Add(this.button_User);
+            this.group1.Items.Add(this.button_Help);
+            this.group1.Items.Add(this.button_KanriMenu);
+            this.group1.Label = "啓林館DBシステム";
             this.group1.Name = "group1";
+            this.group1.DialogLauncherClick += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.group1_DialogLauncherClick);
             // 
-            // button1
+            // button_MakePrint
             // 
-            this.button1.Label = "文章入力";
-            this.button1.Name = "button1";
-            this.button1.ShowImage = true;
-            this.button1.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button1_Click);
+            this.button_MakePrint.Label = "プリント作成";
+            this.button_MakePrint.Name = "button_MakePrint";
+            this.button_MakePrint.ShowImage = true;
+            this.button_MakePrint.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button_MakePrint_Click);
             // 
-            // launcher_set
+            // button_MakeQuestion
             // 
-            this.launcher_set.Label = "入力起動";
-            this.launcher_set.Name = "launcher_set";
-            this.launcher_set.ShowImage = true;
-            this.launcher_set.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.launcher_set_Click);
+            this.button_MakeQuestion.Label = "問題作成";
+            this.button_MakeQuestion.Name = "button_MakeQuestion";
+            this.button_MakeQuestion.ShowImage = true;
+            this.button_MakeQuestion.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button_MakeQuestion_Click);
             // 
-            // group_backup
+            // button_PictuerInsert
             // 
-            this.group_backup.Items.Add(this.btnFileSave);
-            this.group_backup.Label = "バックアップ関連";
-            this.group_backup.Name = "group_backup";
+            this.button_PictuerInsert.Label = "画像の挿入";
+            this.button_PictuerInsert.Name = "button_PictuerInsert";
+            this.button_PictuerInsert.ShowImage = true;
+            this.button_PictuerInsert.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button_PictuerInsert_Click);
             // 
-            // btnFileSave
+            // button_MATH30Insert
             // 
-            this.btnFileSave.Label = "ローカル保存";
-            this.btnFileSave.Name = "btnFileSave";
-            this.btnFileSave.ShowImage = true;
-            this.btnFileSave.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.btnFileSave_Click);
+            this.button_MATH30Insert.Label = "算数30字欄";
+            this.button_MATH30Insert.Name = "button_MATH30Insert";
+            this.button_MATH30Insert.ShowImage = true;
+            this.button_MATH30Insert.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button_MATH30Insert_Click);
             // 
-            // begbtn_insert
+            // button_Settings
             // 
-            this.begbtn_insert.Label = "Start";
-            this.begbtn_insert.Name = "begbtn_insert";
-            this.begbtn_insert.ShowImage = true;
-            this.begbtn_insert.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.StartButton_Click);
+            this.button_Settings.Label = "環境設定";
+            this.button_Settings.Name = "button_Settings";
+            this.button_Settings.ShowImage = true;
+            this.button_Settings.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button_Settings_Click);
             // 
-            // ins_img_fiction_name
+            // button_User
             // 
-            this.ins_img_fiction_name.Label = "studio produce";
-            this.ins_img_fiction_name.Name = "ins_img_fiction_name";
-            this.ins_img_fiction_name.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.ins_img_fiction_name_Click);
+            this.button_User.Label = "ユーザー";
+            this.button_User.Name = "button_User";
+            this.button_User.ShowImage = true;
+            this.button_User.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button_User_Click);
+            // 
+            // button_Help
+            // 
+            this.button_Help.Label = "ヘルプ";
+            this.button_Help.Name = "button_Help";
+            this.button_Help.ShowImage = true;
+            this.button_Help.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button_Help_Click);
+            // 
+            // button_KanriMenu
+            // 
+            this.button_KanriMenu.Label = "管理者メニュー";
+            this.button_KanriMenu.Name = "button_KanriMenu";
+            this.button_KanriMenu.ShowImage = true;
+            this.button_KanriMenu.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.button_KanriMenu_Click_1);
             // 
             // Ribbon1
             // 
             this.Name = "Ribbon1";
             this.RibbonType = "Microsoft.Word.Document";
-            this.Tabs.Add(this.tabInsert);
+            this.Tabs.Add(this.tab1);
             this.Load += new Microsoft.Office.Tools.Ribbon.RibbonUIEventHandler(this.Ribbon1_Load);
-            this.tabInsert.ResumeLayout(false);
-            this.tabInsert.PerformLayout();
+            this.tab1.ResumeLayout(false);
+            this.tab1.PerformLayout();
             this.group1.ResumeLayout(false);
             this.group1.PerformLayout();
-            this.group_backup.ResumeLayout(false);
-            this.group_backup.PerformLayout();
 
         }
 
         #endregion
 
-        internal Microsoft.Office.Tools.Ribbon.RibbonTab tabInsert;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup group1;
-        internal Microsoft.Office.Tools.Ribbon.RibbonButton button1;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup group_backup;
-        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnFileSave;
-        internal Microsoft.Office.Tools.Ribbon.RibbonButton begbtn_insert;
-        internal Microsoft.Office.Tools.Ribbon.RibbonButton launcher_set;
-        internal Microsoft.Office.Tools.Ribbon.RibbonButton ins_img_fiction_name;
+        internal Microsoft.Office.Tools.Ribbon.RibbonTab tab1;
     }
 
     [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "12.0.0.0")]

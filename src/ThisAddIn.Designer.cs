@@ -100,20 +100,20 @@ namespace CalriTix
 			{
 
 				string rootPath = ClsDB.GetSysavelRoot();
-				string backfolder = rootPath + @"\keirinkanES\TEMP\BACK";
+				string backfolder = rootPath + @"\SysavelES\TEMP\BACK";
 
-				string settei = rootPath + @"\keirinkanES\Configure.sdf";
+				string settei = rootPath + @"\SysavelES\Configure.sdf";
 
 				try
 				{
 					string uid = Globals.ThisAddIn.UserID;
 					string kid = Globals.ThisAddIn.CurrentKyokaID;
 					string userPath = Globals.ThisAddIn.UserPath;
-					string gakkou = rootPath + @"\keirinkanES";
+					string gakkou = rootPath + @"\SysavelES";
 					string updatepath = gakkou + @"\" + kid + @"\" + uid + @"\Repository.sdf";
 					DateTime updatetime = File.GetLastWriteTime(updatepath);
 					string hensoutemp = gakkou + @"\" + kid + @"\" + uid;
-					string sysavelFolder = userPath + @"\KeirinkanDB\" + uid + @"\" + kid + @"\DB_BACK";
+					string sysavelFolder = userPath + @"\SysavelDB\" + uid + @"\" + kid + @"\DB_BACK";
 					// ローカルファイルの更新終了
 					if (Globals.ThisAddIn.MyDbupTime < updatetime)
 					{
@@ -121,9 +121,9 @@ namespace CalriTix
 						ClsDB.CopyDirectory(hensoutemp, sysavelFolder, true, myErrorPath);
 
 						//ネットワークのUserData
-						string netPath = Globals.ThisAddIn.NetworkPath + @"\KeirinkanDB\SysavelES\UserData";
+						string netPath = Globals.ThisAddIn.NetworkPath + @"\SysavelDB\SysavelES\UserData";
 						// ローカルのUserData
-						string localPath = userPath + @"\KeirinkanDB";
+						string localPath = userPath + @"\SysavelDB";
 
 						// 存在しなら、作成フォルダ
 						if (!Directory.Exists(netPath)) Directory.CreateDirectory(netPath);
@@ -150,7 +150,7 @@ namespace CalriTix
 					{
 						try
 						{
-							ClsWord.AddFileSecurity(file, userName, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+							ClsDB.AddFileSecurity(file, userName, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
 							File.Delete(file);
 						}
 						catch
@@ -163,7 +163,7 @@ namespace CalriTix
 					{
 						try
 						{
-							ClsWord.AddFileSecurity(file, userName, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+							ClsDB.AddFileSecurity(file, userName, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
 							File.Delete(file);
 						}
 						catch
@@ -582,7 +582,80 @@ namespace CalriTix
 			((System.IDisposable)(this.CustomTaskPanes)).Dispose();
 			base.OnShutdown();
 		}
+
+		[global::System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "10.0.0.0")]
+		[global::System.Diagnostics.DebuggerNonUserCode]
+		protected override global::Microsoft.Office.Tools.Ribbon.IRibbonExtension[] CreateRibbonObjects()
+		{
+			return new global::Microsoft.Office.Tools.Ribbon.IRibbonExtension[] { new Ribbon1() };
+		}
 		
 		#endregion
+	}
+
+	[global::System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "10.0.0.0")]
+	internal sealed partial class Globals
+	{
+		private Globals()
+		{
+		}
+
+		private static ThisAddIn _ThisAddIn;
+
+		private static global::Microsoft.Office.Tools.Word.ApplicationFactory _factory;
+
+		private static ThisRibbonCollection _ThisRibbonCollection;
+
+		internal static ThisAddIn ThisAddIn
+		{
+			get { return _ThisAddIn; }
+			set
+			{
+				if ((_ThisAddIn == null))
+				{
+					_ThisAddIn = value;
+				}
+				else
+				{
+					throw new System.NotSupportedException();
+				}
+			}
+		}
+
+		internal static global::Microsoft.Office.Tools.Word.ApplicationFactory Factory
+		{
+			get { return _factory; }
+			set
+			{
+				if ((_factory == null))
+				{
+					_factory = value;
+				}
+				else
+				{
+					throw new System.NotSupportedException();
+				}
+			}
+		}
+
+		internal static ThisRibbonCollection Ribbons
+		{
+			get
+			{
+				if ((_ThisRibbonCollection == null))
+				{
+					_ThisRibbonCollection = new ThisRibbonCollection(_factory.GetRibbonFactory());
+				}
+				return _ThisRibbonCollection;
+			}
+		}
+	}
+
+	internal sealed partial class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonCollectionBase
+	{
+		internal ThisRibbonCollection(global::Microsoft.Office.Tools.Ribbon.RibbonFactory factory) :
+				base(factory)
+		{
+		}
 	}
 }

@@ -229,7 +229,7 @@ namespace CalriTix.MyClass
                     int cnt = (int)cmd.ExecuteScalar();
 
                     string rootDir = GetSysavelRoot();
-                    string dirPath = rootDir + "\\sysavelES\\" + kyokaID;
+                    string dirPath = rootDir + "\\SysavelES\\" + kyokaID;
                     string xmlCategory = dirPath + "\\question_category.xml";
                     strTag = "";
                     GetCategoryTag(xmlCategory, fields[13]);
@@ -332,7 +332,7 @@ namespace CalriTix.MyClass
                     int cnt = (int)cmd.ExecuteScalar();
 
                     string rootDir = GetSysavelRoot();
-                    string dirPath = rootDir + "\\sysavelES\\" + kyokaID;
+                    string dirPath = rootDir + "\\SysavelES\\" + kyokaID;
                     string xmlCategory = dirPath + "\\print_category.xml";
                     strTag = "";
                     GetCategoryTag(xmlCategory, fields[2]);

@@ -650,7 +650,7 @@ namespace CalriTix.MyClass
 
             if (myflg)
             {
-                strPath = UserPath + @"\KeirinkanDB\" + strUserID + @"\" + kyokaID + @"\" + kyokaID + kindname;
+                strPath = UserPath + @"\SysavelDB\" + strUserID + @"\" + kyokaID + @"\" + kyokaID + kindname;
                 if (id != "my_print")
                 {
                     strPath = strPath + @"\MyData";
@@ -659,7 +659,7 @@ namespace CalriTix.MyClass
             }
             else
             {
-                strPath = NetworkPath + @"\KeirinkanDB\" + strGakkouID + @"\" + kyokaID + @"\" + kyokaID + kindname;
+                strPath = NetworkPath + @"\SysavelDB\" + strGakkouID + @"\" + kyokaID + @"\" + kyokaID + kindname;
             }
 
             return strPath;
@@ -676,8 +676,8 @@ namespace CalriTix.MyClass
             string strKyokaID = Globals.ThisAddIn.CurrentKyokaID;
             string strUserID = Globals.ThisAddIn.UserID;
 
-            string strFromPath = Globals.ThisAddIn.LocalPath + @"\KeirinkanES\" + strKyokaID + @"\Repository.sdf";
-            string strToPath  = Globals.ThisAddIn.LocalPath + @"\KeirinkanES\" + strKyokaID + @"\Current" + @"\Repository.sdf";
+            string strFromPath = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\Repository.sdf";
+            string strToPath  = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\Current" + @"\Repository.sdf";
 
             try
             {
@@ -689,10 +689,10 @@ namespace CalriTix.MyClass
             }
 
 
-            string strConn = @Globals.ThisAddIn.LocalPath + @"\KeirinkanES\" + strKyokaID + @"\" + strUserID;
+            string strConn = @Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\" + strUserID;
 
             string strConnMy = "Data Source=" + strConn + "\\Repository.sdf;Password=;Persist Security Info=False";
-            string strCurrent = Globals.ThisAddIn.LocalPath + @"\KeirinkanES\" + strKyokaID + @"\Current";
+            string strCurrent = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\Current";
             string strConnCurrent = "Data Source=" + strCurrent + "\\Repository.sdf;Password=;Persist Security Info=False";
 
 
@@ -1004,16 +1004,16 @@ namespace CalriTix.MyClass
             string strUserID = Globals.ThisAddIn.UserID;
 
             //参照先のデータベース
-           string strMyConn = Globals.ThisAddIn.LocalPath + @"\KeirinkanES\" + g_intKyoID + @"\" + Globals.ThisAddIn.UserID; 
+           string strMyConn = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + g_intKyoID + @"\" + Globals.ThisAddIn.UserID; 
             
             string strConnMy = "Data Source=" + strMyConn + "\\Repository.sdf;Password=;Persist Security Info=False";
 
             //ダウンロード先指定
-            strMyConn = Globals.ThisAddIn.LocalPath + @"\KeirinkanES\" + g_intKyoID + @"\Current";
+            strMyConn = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + g_intKyoID + @"\Current";
             string strConnCurrent = "Data Source=" + strMyConn + "\\Repository.sdf;Password=;Persist Security Info=False";
 
             //簡易バックアップ----------
-            string strMyPath = Globals.ThisAddIn.LocalPath + @"\KeirinkanES\" + g_intKyoID + @"\" + Globals.ThisAddIn.UserID;
+            string strMyPath = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + g_intKyoID + @"\" + Globals.ThisAddIn.UserID;
             string strMyBack = strMyPath + @"\BACK";
             string strFromPath = strMyPath + @"\Repository.sdf";
             string strToPath = strMyBack + @"\Repository.sdf";

@@ -46,10 +46,10 @@ namespace CalriTix.MyClass
         {
             string strDBPath;
             string strSysavelRoot = GetSysavelRoot();
-            // Points at <root>\sysavelES\Configure.sdf, which holds the settings and repositories
+            // Points at <root>\SysavelES\Configure.sdf, which holds the settings and repositories
             // tables. SetSettings, GetSettings, GetDataSetTextBooks, SetKyokaInstalled,
             // SetPathName and GetPathNamexxxxx all use it.
-            strDBPath = "Data Source=" + strSysavelRoot + "\\sysavelES\\Configure.sdf;Password=;Persist Security Info=False";
+            strDBPath = "Data Source=" + strSysavelRoot + "\\SysavelES\\Configure.sdf;Password=;Persist Security Info=False";
             return strDBPath;
         }
         // 指導者用空Repository
@@ -58,9 +58,9 @@ namespace CalriTix.MyClass
             string strDBPath;
             string strSysavelRoot = GetSysavelRoot();
             // Repository file placed directly in the kyokaID folder; for example, "MATH" gives
-            // <root>\sysavelES\MATH\Repository.sdf. ExcelQuestionExist, ExcelPrintExist and
+            // <root>\SysavelES\MATH\Repository.sdf. ExcelQuestionExist, ExcelPrintExist and
             // GetPIDFromFilename with sw other than 1 read from it.
-            strDBPath = "Data Source=" + strSysavelRoot + "\\sysavelES\\" + kyokaID + "\\Repository.sdf;Password=;Persist Security Info=False";
+            strDBPath = "Data Source=" + strSysavelRoot + "\\SysavelES\\" + kyokaID + "\\Repository.sdf;Password=;Persist Security Info=False";
             return strDBPath;
         }
         // 教科書Repository
@@ -69,9 +69,9 @@ namespace CalriTix.MyClass
             string strDBPath;
             string strSysavelRoot = GetSysavelRoot();
             // Adds a Current subfolder, so "MATH" gives
-            // <root>\sysavelES\MATH\Current\Repository.sdf. Templates, names and question ids are
+            // <root>\SysavelES\MATH\Current\Repository.sdf. Templates, names and question ids are
             // read from here.
-            strDBPath = "Data Source=" + strSysavelRoot + "\\sysavelES\\" + kyokaID + "\\Current\\Repository.sdf;Password=;Persist Security Info=False";
+            strDBPath = "Data Source=" + strSysavelRoot + "\\SysavelES\\" + kyokaID + "\\Current\\Repository.sdf;Password=;Persist Security Info=False";
             return strDBPath;
         }
         // 自分用Repository
@@ -175,8 +175,8 @@ namespace CalriTix.MyClass
         {
             string strValue = null;
             string strSysavelRoot = GetSysavelRoot();
-            string strPath = strSysavelRoot + "\\sysavelES";
-            string strPath2 = strSysavelRoot + "\\sysavelES\\TEMP";
+            string strPath = strSysavelRoot + "\\SysavelES";
+            string strPath2 = strSysavelRoot + "\\SysavelES\\TEMP";
 
             // "RootFolder" and "TempFolder" are answered from the computed root and never looked
             // up in the settings table. A row with either name therefore has no effect on what
@@ -320,8 +320,8 @@ namespace CalriTix.MyClass
             // The current root is replaced by the literal {root} before storing, so the saved path
             // stays valid if the root changes; GetPathNamexxxxx does the reverse Replace. Example:
             // root C:\ProgramData\SysavelDB and path
-            // C:\ProgramData\SysavelDB\sysavelES\MATH\img are stored as
-            // {root}\sysavelES\MATH\img. Replace is case-sensitive, and a null strPath throws
+            // C:\ProgramData\SysavelDB\SysavelES\MATH\img are stored as
+            // {root}\SysavelES\MATH\img. Replace is case-sensitive, and a null strPath throws
             // before any connection opens.
             strPath = strPath.Replace(strRoot, "{root}");
             string cstring = GetConnectString();

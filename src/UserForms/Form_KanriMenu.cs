@@ -637,7 +637,7 @@ namespace CalriTix.UserForms
                 string strCurrentUser = Environment.UserDomainName + "\\" + Environment.UserName;
                 try
                 {
-                    ClsWord.AddFileSecurity(tempDocumentPath.ToString(), strCurrentUser, FileSystemRights.FullControl, AccessControlType.Allow);
+                    ClsDB.AddFileSecurity(tempDocumentPath.ToString(), strCurrentUser, FileSystemRights.FullControl, AccessControlType.Allow);
                     File.Delete(tempDocumentPath.ToString());
                 }
                 catch
@@ -1020,7 +1020,7 @@ namespace CalriTix.UserForms
                 string strCurrentUser = Environment.UserDomainName + "\\" + Environment.UserName;
                 try
                 {
-                    ClsWord.AddFileSecurity(tempDocumentPath.ToString(), strCurrentUser, FileSystemRights.FullControl, AccessControlType.Allow);
+                    ClsDB.AddFileSecurity(tempDocumentPath.ToString(), strCurrentUser, FileSystemRights.FullControl, AccessControlType.Allow);
                     File.Delete(tempDocumentPath.ToString());
                 }
                 catch
@@ -1297,7 +1297,7 @@ namespace CalriTix.UserForms
         private void button6_Click(object sender, EventArgs e)
         {
             string rootFd = ClsDB.GetSysavelRoot();
-            string sorceFile = rootFd + "\\sysavelES\\MATH\\Repository.sdf";
+            string sorceFile = rootFd + "\\SysavelES\\MATH\\Repository.sdf";
             string destFile = "C:\\Users\\devuser\\Desktop\\更新テスト\\Repository.sdf";
             File.Copy(sorceFile, destFile, true);
         }

@@ -354,7 +354,7 @@ namespace CalriTix.UserForms
 
             // The connection string comes from ClsDB for strID; the using block disposes the
             // connection after the finally has closed it.
-            string dbStr = ClsDB.GetConnectStringDalmetra(strID);
+            string dbStr = ClsDB.GetConnectStringTeikyo(strID);
             using (SqlCeConnection con = new SqlCeConnection(dbStr))
             {
                 con.Open();
@@ -582,9 +582,9 @@ namespace CalriTix.UserForms
                                             sql = sql + " WHERE question_id = @QID";
                                             sql = sql + " AND type_id = @TID";
 
-                                            SqlCeCommand cmd1 = new SqlCeCommand(sql, con);
+                                            cmd1 = new SqlCeCommand(sql, con);
 
-                                            List<SqlCeParameter> param1 = new List<SqlCeParameter>();
+                                            param1 = new List<SqlCeParameter>();
                                             param1.Add(new SqlCeParameter("@QID", recID));
                                             param1.Add(new SqlCeParameter("@TID", kvp1.Key));
                                             param1.Add(new SqlCeParameter("@MODIFIED", DateTime.Now));
@@ -1153,7 +1153,7 @@ namespace CalriTix.UserForms
                     {
                         // Each file has its own catch, so a file whose security cannot be changed
                         // or that cannot be deleted is skipped and the rest are still tried.
-                        ClsWord.AddFileSecurity(files, userName
+                        ClsDB.AddFileSecurity(files, userName
                             , FileSystemRights.FullControl, AccessControlType.Allow);
                         System.IO.File.Delete(files);
                     }

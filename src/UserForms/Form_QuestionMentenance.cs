@@ -622,7 +622,7 @@ namespace CalriTix.UserForms
         {
             string strTemp = null;
             string sysavelPath = ClsDB.GetSysavelRoot();
-            string basePath = sysavelPath + @"\keirinkanES\" + strkyokaID;
+            string basePath = sysavelPath + @"\SysavelES\" + strkyokaID;
             strTemp = basePath + @"\templates\問題テンプレート.docx";
             return strTemp;
         }
@@ -670,7 +670,7 @@ namespace CalriTix.UserForms
         private void SetGridDisp()
         {
             string sysavelPath = ClsDB.GetSysavelRoot();
-            string strOpenFilename = sysavelPath + @"\keirinkanES\" + strID;
+            string strOpenFilename = sysavelPath + @"\SysavelES\" + strID;
             string strfilename = strOpenFilename + @"\GridDisp.txt";
             if (File.Exists(strfilename))
             {
@@ -698,7 +698,7 @@ namespace CalriTix.UserForms
         private void SaveGridDisp()
         {
             string sysavelPath = ClsDB.GetSysavelRoot();
-            string strOpenFilename = sysavelPath + @"\keirinkanES\" + strID;
+            string strOpenFilename = sysavelPath + @"\SysavelES\" + strID;
             string strfilename = strOpenFilename + @"\GridDisp.txt";
             using (StreamWriter sw = new StreamWriter(strfilename))
             {

@@ -162,7 +162,7 @@ namespace CalriTix.UserForms
                             Directory.CreateDirectory(UserData);
                         }
                          //SysavelDB\SysavelES\MATH\DATAコピーする(共有　-> 使用者)
-                        CopyDirectory(NetworkDataFolder + "\\DATA\\", UserData + "\\", true);
+                        CopyDirectory(NetworkDataFolder + "\\Data\\", UserData + "\\", true);
                     }
                 }
             }
@@ -534,7 +534,7 @@ namespace CalriTix.UserForms
                 {
                     try
                     {
-                        ClsWord.AddFileSecurity(stFileName, SecurityUser, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                        ClsDB.AddFileSecurity(stFileName, SecurityUser, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
                         System.IO.File.Delete(stFileName);
                     }
                     catch

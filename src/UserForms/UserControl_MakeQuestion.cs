@@ -419,7 +419,7 @@ namespace CalriTix.UserForms
             try
             {
                 strFolder = CalriTix.MyClass.ClsDB.GetSysavelRoot();
-                strCpFile = strFolder + @"\keirinkanES\" + strKyokaID + @"\Current\Repository.sdf";
+                strCpFile = strFolder + @"\SysavelES\" + strKyokaID + @"\Current\Repository.sdf";
 
                 strBKFolder = CalriTix.MyClass.ClsDB.GetSettings("TempFolder") + @"\BACK\" + strKyokaID;
                 strBKFile = strBKFolder + @"\Repository.sdf";
@@ -478,7 +478,7 @@ namespace CalriTix.UserForms
             try
             {
                 strFolder = CalriTix.MyClass.ClsDB.GetSysavelRoot();
-                strCpFile = strFolder + @"\keirinkanES\" + strKyokaID + @"\Current\Repository.sdf";
+                strCpFile = strFolder + @"\SysavelES\" + strKyokaID + @"\Current\Repository.sdf";
                 strBKFolder = CalriTix.MyClass.ClsDB.GetSettings("TempFolder") + @"\BACK\" + strKyokaID;
                 strBKFile = strBKFolder + @"\Repository.sdf";
                 System.IO.File.Copy(strBKFile, strCpFile, true);
@@ -799,7 +799,7 @@ namespace CalriTix.UserForms
         private void ReadRyoikiJyoho()
         {
             string strFolder = MyClass.ClsDB.GetSysavelRoot();
-            string strFile = strFolder + @"\keirinkanES\" + strKyokaID;
+            string strFile = strFolder + @"\SysavelES\" + strKyokaID;
 
             string strPath = strFile + @"\Ryoiki_question_category.xml";
 

@@ -173,7 +173,7 @@ namespace CalriTix.UserForms
                 {
                     try
                     {
-                        ClsWord.AddFileSecurity(text5, identityReference, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                        ClsDB.AddFileSecurity(text5, identityReference, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
                         System.IO.File.Delete(text5);
                     }
                     catch
@@ -190,7 +190,7 @@ namespace CalriTix.UserForms
                         string fileName = System.IO.Path.GetFileName(text5);
                         string destFileName = text4 + "\\" + fileName;
                         System.IO.File.Copy(text5, destFileName, true);
-                        ClsWord.AddFileSecurity(text5, identityReference, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                        ClsDB.AddFileSecurity(text5, identityReference, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
                         System.IO.File.Delete(text5);
                     }
                     catch
@@ -284,7 +284,7 @@ namespace CalriTix.UserForms
                         {
                             try
                             {
-                                ClsWord.AddFileSecurity(text14, identityReference3, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                                ClsDB.AddFileSecurity(text14, identityReference3, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
                                 System.IO.File.Delete(text14);
                             }
                             catch
