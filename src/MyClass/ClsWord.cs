@@ -1,7 +1,7 @@
 // TEMPORARY SHELL (coordinator): replaced by the real ClsWord.
 namespace CalriTix.MyClass
 {
-    public static class ClsWord
+    public static partial class ClsWord
     {
         public static bool IsPrintEditing() { return false; }
         public static bool IsMyDocument(string docName) { return false; }
@@ -10,8 +10,6 @@ namespace CalriTix.MyClass
         public static int SaveQuestion(string panelName) { return -1; }
         public static int SaveTemplate() { return -1; }
         public static int SaveNameColumn() { return -1; }
-        public static void CreateAXml(object docxPath, string xmlPath, int numberOfSections, int sectionNo) { }
-        public static void CreateQuestionPreview(string docxPath, string folder, string idName, string kyokaID, int sectionNo) { }
         public static void DeleteCustomPanes(string docName) { }
     }
 }

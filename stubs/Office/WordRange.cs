@@ -57,7 +57,12 @@ namespace Microsoft.Office.Interop.Word
         public string Text
         {
             get { return story.Text.Substring(start, end - start); }
-            set { end = story.Replace(start, end, value ?? ""); }
+            set
+            {
+                string text = value ?? "";
+                end = story.Replace(start, end, text);
+                start = end - text.Length;
+            }
         }
 
         public string WordOpenXML { get { return WordXml.FlatOpc(Text); } }
@@ -128,12 +133,13 @@ namespace Microsoft.Office.Interop.Word
             End = Math.Max(Start, doc.main.Clamp(end));
         }
 
-        // Keeps the selection on the same text when [start, end) of the body is replaced by length characters.
+        // Keeps the selection on the same text when [start, end) of the body is replaced by length characters;
+        // text put in where the selection starts or ends stays outside it.
         internal void Adjust(int start, int end, int length)
         {
             int delta = length - (end - start);
             int s = Start <= start ? Start : (Start >= end ? Start + delta : start);
-            int e = End < start || (End == start && end > start) ? End : (End >= end ? End + delta : start + length);
+            int e = End <= start ? End : (End >= end ? End + delta : start + length);
             Set(s, e);
         }
 
@@ -160,14 +166,20 @@ namespace Microsoft.Office.Interop.Word
             return 0;
         }
 
+        // The selection takes in the new paragraph, as in Word.
         public void InsertParagraphBefore()
         {
-            doc.main.Replace(Start, Start, "\r");
+            int s = Start, e = End;
+            doc.main.Replace(s, s, "\r");
+            Set(s, e + 1);
         }
 
+        // The inserted content ends up selected.
         public void InsertXML(string XML, ref object Transform)
         {
-            Range.InsertXML(XML);
+            Range range = Range;
+            range.InsertXML(XML);
+            Set(range.Start, range.End);
         }
 
         public Range GoToNext(WdGoToItem What)
@@ -286,7 +298,7 @@ namespace Microsoft.Office.Interop.Word
             return new InlineShape();
         }
 
-        // A selection at the object's place stays in front of it, as in Word.
+        // A selection on the object's place ends up in front of it, as in Word.
         static void Insert(Range at, string marker)
         {
             Selection selection = at.story.Doc.selection;
