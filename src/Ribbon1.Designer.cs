@@ -26,7 +26,7 @@ namespace CalriTix
             // tab1
             // 
             this.tab1.Groups.Add(this.group1);
-            this.tab1.Label = "啓林館DBシステム";
+            this.tab1.Label = "CalriTix";
             this.tab1.Name = "tab1";
             // 
             // group1
@@ -40,7 +40,7 @@ namespace CalriTix
             this.group1.Items.Add(this.button_User);
             this.group1.Items.Add(this.button_Help);
             this.group1.Items.Add(this.button_KanriMenu);
-            this.group1.Label = "啓林館DBシステム";
+            this.group1.Label = "CalriTix";
             this.group1.Name = "group1";
             this.group1.DialogLauncherClick += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.group1_DialogLauncherClick);
             // 
