@@ -824,7 +824,8 @@ namespace CalriTix.MyClass
         /// <summary>
         /// ディレクトリコードの更新
         /// </summary>
-        public static int UpdatePrintDirectoryCode(string strKyokaID, string strDirCode, string strID)
+        /// <param name="sw">1：科目データベース　2：教材データベース</param>
+        public static int UpdatePrintDirectoryCode(string strKyokaID, string strDirCode, string strID, int sw = 1)
         {
             // Returns 0 when the update runs, and -1 for empty input or a database error.
             int iRet = 0;
@@ -835,7 +836,9 @@ namespace CalriTix.MyClass
                 return -1;
             }
 
-            string strCnnString = GetConnectStringKyoka(strKyokaID);
+            //スイッチ　(1：科目データベース　2：教材データベース)
+            string strCnnString = "";
+            if (sw == 1) { strCnnString = GetConnectStringKyoka(strKyokaID); } else { strCnnString = GetConnectStringTeikyo(strKyokaID); }
             using (SqlCeConnection cnn = new SqlCeConnection(strCnnString))
             {
                 try
@@ -866,6 +869,58 @@ namespace CalriTix.MyClass
                 {
                     MessageBox.Show(ex.Message);
                     // The error is shown and -1 is returned.
+                    iRet = -1;
+                }
+                finally
+                {
+                    if (cnn != null)
+                    {
+                        cnn.Close();
+                    }
+                }
+            }
+            return iRet;
+        }
+
+        /// <summary>
+        /// プリントタイトルの更新
+        /// </summary>
+        /// <param name="sw">1：科目データベース　2：教材データベース</param>
+        public static int UpdatePrintTitle(string kyokaID, string printID, string printTitle, int sw)
+        {
+            int iRet = 0;
+            //スイッチ　(1：科目データベース　2：教材データベース)
+            string strCnnString = "";
+            if (sw == 1)
+            {
+                strCnnString = GetConnectStringKyoka(kyokaID);
+            }
+            else
+            {
+                strCnnString = GetConnectStringTeikyo(kyokaID);
+            }
+
+            using (SqlCeConnection cnn = new SqlCeConnection(strCnnString))
+            {
+                try
+                {
+                    cnn.Open();
+
+                    string strSQL = "UPDATE prints SET title = @TITLE Where id = @ID";
+
+                    // SqlCeコマンドのインスタンスを生成
+                    SqlCeCommand cmd = new SqlCeCommand(strSQL, cnn);
+
+                    // 実行するコマンドのパラメータを設定
+                    cmd.Parameters.Add(new SqlCeParameter("@TITLE", printTitle));
+                    cmd.Parameters.Add(new SqlCeParameter("@ID", printID));
+
+                    // UPDATE文実行
+                    cmd.ExecuteNonQuery();
+                }
+                catch (SqlCeException ex)
+                {
+                    MessageBox.Show(ex.Message);
                     iRet = -1;
                 }
                 finally
@@ -963,10 +1018,12 @@ namespace CalriTix.MyClass
         }
 
         // 指定した印刷ファイルがすでに存在しているかを確認する
-        public static string IsPrintTitleDuplicat(string kyokaID, string printTitle)
+        public static string IsPrintTitleDuplicat(string kyokaID, string printTitle, int sw = 1)
         {
-            // Only the subject database is checked for an existing print title.
-            string strCnnString = GetConnectStringKyoka(kyokaID);
+            // Only one database is checked for an existing print title: sw 1 the subject
+            // database, any other value the workbook database.
+            string strCnnString = "";
+            if (sw == 1) { strCnnString = GetConnectStringKyoka(kyokaID); } else { strCnnString = GetConnectStringTeikyo(kyokaID); }
 
             using (SqlCeConnection cnn = new SqlCeConnection(strCnnString))
             {
