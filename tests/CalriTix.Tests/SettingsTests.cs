@@ -64,14 +64,9 @@ namespace CalriTix.Tests
             });
             Assert.Equal("SCIENCE", host.AddIn.CurrentKyokaID);
             Assert.Equal("SCIENCE|理科", TestEnv.Sql(TestEnv.Es + "/Configure.sdf", "SELECT value||'|'||contents FROM settings WHERE name='CurrentKyoka'"));
-            var kanri = host.Button("button_KanriMenu");
-            try
-            {
-                Assert.True(kanri.Visible);
-                kanri.PerformClick();
-                Assert.Single(Application.OpenForms.OfType<Form_KanriMenu>());
-            }
-            finally { kanri.Visible = false; }
+            Assert.True(host.Button("button_KanriMenu").Visible);
+            host.Button("button_KanriMenu").PerformClick();
+            Assert.Single(Application.OpenForms.OfType<Form_KanriMenu>());
         }
     }
 }

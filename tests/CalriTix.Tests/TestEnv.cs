@@ -58,6 +58,7 @@ namespace CalriTix.Tests
             a.DocumentsList.Clear();
             a.ControlsList.Clear();
             foreach (var kv in atStartup) typeof(ThisAddIn).GetField(kv.Key).SetValue(a, kv.Value);
+            h.Button("button_KanriMenu").Visible = false;
             a.UsersDic.Clear();
             foreach (var kv in usersAtStartup) a.UsersDic.Add(kv.Key, kv.Value);
             return h;
