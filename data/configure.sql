@@ -13,3 +13,9 @@ INSERT INTO settings (name, value) VALUES ('Sushiki30', 'ON');
 INSERT INTO settings (name, value) VALUES ('QuestionGridSave', 'OFF');
 INSERT INTO repositories (code, title, installed) VALUES ('MATH', '算数', 1);
 INSERT INTO repositories (code, title, installed) VALUES ('SCIENCE', '理科', 1);
+-- the codes the admin question CSV import converts (Form_KanriMenu 問題CSVファイル登録)
+INSERT INTO PropertyConv (bunrui, kigo, name, code) VALUES
+ ('教科・科目', 'M', '算数', '0101'),
+ ('学校種', 'E', '小学校', '0101'),
+ ('収録冊子（分類）', 'T', '教科書', '0101'),
+ ('出題形式', '1', '選択', '0101');

@@ -60,7 +60,7 @@ namespace CalriTix.UserForms
                 ref missing, ref missing, ref missing, ref missing);
             doc.Activate();
 
-            for (int n = 1; n < doc.Sections.Count; n++)
+            for (int n = 1; n <= doc.Sections.Count; n++)
             {
                 try
                 {
@@ -1291,6 +1291,9 @@ namespace CalriTix.UserForms
         // DBクリア
         private void button5_Click(object sender, EventArgs e)
         {
+            string rootFd = ClsDB.GetSysavelRoot();
+            string dbFile = rootFd + "\\SysavelES\\" + ClsDB.GetKyokaID() + "\\Repository.sdf";
+            ClsDB.DeleteTables(dbFile);
         }
 
         // RepositoryコピーかRepositoryEmptyコピー
