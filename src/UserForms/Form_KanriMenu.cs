@@ -1142,6 +1142,7 @@ namespace CalriTix.UserForms
             if (fileName.Contains(".docx"))
             {
                 fileName = fileName.Replace(".docx", "");
+                fields[1] = fileName;
             }
 
             string pathFile = wpath + "\\" + fileName + ".docx";
