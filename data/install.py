@@ -103,10 +103,14 @@ def main():
         for sub in ('DB', 'Data', k + '_問題', k + '_プリント', k + '_画像集'):
             os.makedirs(os.path.join(net_es, k, sub))
         shutil.move(empty, os.path.join(net_es, k, 'DB', 'Repository.sdf'))
+        for sub in ('templates', 'names'):
+            os.makedirs(os.path.join(net_es, k, 'DB', sub))
         os.makedirs(os.path.join(net_es, k, 'Data', k + '_問題', 'MyData'))
         os.makedirs(os.path.join(net_es, k, 'Data', k + '_マイプリント'))
         for sub in (os.path.join(k + '_問題', 'MyData'), k + '_マイプリント'):
             os.makedirs(os.path.join(USER_PATH, 'SysavelDB', USER, k, sub))
+    # the provided system data: a copy of <root> in the network folder (Form_SystemFukyu restores <root> from it)
+    shutil.copytree(ROOT, os.path.join(NET, 'SysavelDB'), dirs_exist_ok=True)
 
 
 if __name__ == '__main__':
