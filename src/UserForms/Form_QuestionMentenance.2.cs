@@ -209,7 +209,7 @@ namespace CalriTix.UserForms
                 labelK1018.Text = "小単元名";
             }
             //カテゴリー
-            string[] strItem = GetTreeItems("提供問題");
+            string[] strItem = GetTreeItems("カテゴリ");
             strK1003 = dt.Rows[0]["K1030"].ToString();
             try
             {
@@ -235,7 +235,7 @@ namespace CalriTix.UserForms
             catch { }
             if (strK1003.Length > 0)
             {
-                string strPath = "提供問題" + "\\" + comboBoxK1030.Text;
+                string strPath = "カテゴリ" + "\\" + comboBoxK1030.Text;
                 strItem = GetTreeItems(strPath);
                 comboBoxK1017.Items.Clear();
                 comboBoxK1017.Items.AddRange(strItem);
@@ -257,7 +257,7 @@ namespace CalriTix.UserForms
             catch { }
             if (strK1003.Length > 0)
             {
-                string strPath = "提供問題" + "\\" + comboBoxK1030.Text + "\\" + comboBoxK1017.Text;
+                string strPath = "カテゴリ" + "\\" + comboBoxK1030.Text + "\\" + comboBoxK1017.Text;
                 strItem = GetTreeItems(strPath);
                 comboBoxK1018.Items.Clear();
                 comboBoxK1018.Items.AddRange(strItem);
@@ -268,6 +268,7 @@ namespace CalriTix.UserForms
                 comboBoxK1018.Items.Clear();
                 comboBoxK1018.Text = null;
             }
+            textBoxCategoryCode.Text = dt.Rows[0]["category_code"].ToString();  //カテゴリー変更で書き換わったコードを戻す
             //科
             if (strID == "SCIENCE")
             {
@@ -286,6 +287,7 @@ namespace CalriTix.UserForms
                     comboBoxK1002.Items.Clear();
                     comboBoxK1002.Items.AddRange(strItems);
                     comboBoxK1002.SelectedIndex = comboBoxK1002.FindString(strK1003);
+                    if (strK1003 == "") { comboBoxK1002.SelectedIndex = -1; }
 
                 }
 
@@ -309,6 +311,7 @@ namespace CalriTix.UserForms
                 comboBoxK1031.Items.Clear();
                 comboBoxK1031.Items.AddRange(strItems);
                 comboBoxK1031.SelectedIndex = comboBoxK1031.FindString(strK1003);
+                if (strK1003 == "") { comboBoxK1031.SelectedIndex = -1; }
 
             }
             //問題の細分野名
@@ -324,6 +327,7 @@ namespace CalriTix.UserForms
                 comboBoxK1032.Items.Clear();
                 comboBoxK1032.Items.AddRange(strItems);
                 comboBoxK1032.SelectedIndex = comboBoxK1032.FindString(strK1003);
+                if (strK1003 == "") { comboBoxK1032.SelectedIndex = -1; }
 
             }
 
@@ -574,6 +578,7 @@ namespace CalriTix.UserForms
 
                 dataGridView1.AllowUserToResizeRows = false;
                 MakeTreeView();
+                MakePropaty();
 
                 LoadFlag = false;
                 MakeDataGrid();
@@ -589,7 +594,6 @@ namespace CalriTix.UserForms
                 {
                     AllClear();
                 }
-                MakePropaty();
                 downLoadArry.Clear();
                 treeView_Categories.SelectedNode = treeView_Categories.Nodes[0];
 
@@ -1010,12 +1014,13 @@ namespace CalriTix.UserForms
                 string fTemp = ClsDB.GetSettings("TempFolder") + @"\Temp_" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss-ffff ") + @".png";
                 File.Copy(handles, fTemp, true);
 
-                pictureBox1.Image = Image.FromFile(fTemp);
+                pictureBox1.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(fTemp)));
 
             }//try
 
             catch
             {
+                pictureBox1.Image = CalriTix.Properties.Resources.blank;
             }
 
         }

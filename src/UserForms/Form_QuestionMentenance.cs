@@ -13,6 +13,194 @@ namespace CalriTix.UserForms
 {
     public partial class Form_QuestionMentenance : Form
     {
+        private string strID;                   //教科ID
+        private bool LoadFlag = false;          //教科切替中
+        private string strNendo;
+        private string strPage;
+        private Dictionary<string, string> dbArry = new Dictionary<string, string>();        //表示中の問題の値
+        private Dictionary<string, string> dbUpdateArry = new Dictionary<string, string>();  //更新する値
+        private List<string> downLoadArry = new List<string>();
+        private CheckBox[] myChekBoxSashi = new CheckBox[0];  //収録冊子（分類）の検索用
+
+        public Form_QuestionMentenance()
+        {
+            InitializeComponent();
+        }
+
+        private void Form_QuestionMentenance_Load(object sender, EventArgs e)
+        {
+            LoadFlag = true;
+            dataGridView1.AutoGenerateColumns = false;
+            comboBox_DataSelect.DisplayMember = "title";
+            comboBox_DataSelect.ValueMember = "code";
+            comboBox_DataSelect.DataSource = ClsDB.GetDataSetTextBooks();
+            comboBox_DataSelect.SelectedValue = ClsDB.GetKyokaID();
+            LoadFlag = false;
+
+            //現在の教科で表示
+            comboBox_DataSelect_SelectedIndexChanged(comboBox_DataSelect, EventArgs.Empty);
+        }
+
+        //カテゴリツリーを作成
+        private void MakeTreeView()
+        {
+            string strXmlPath = ClsDB.GetSettings("RootFolder") + "\\" + strID + "\\question_category.xml";
+            ClsXml clsXml = new ClsXml(strXmlPath);
+            treeView_Categories.Nodes.Clear();
+            treeView_Categories.Nodes.Add(clsXml.TNode);
+            treeView_Categories.Nodes[0].Expand();
+        }
+
+        //グリッドを作成
+        private void MakeDataGrid()
+        {
+            dataGridView1.DataSource = GetGridData(strID);
+            dataGridView1.Columns["Column_K1002"].Visible = (strID == "SCIENCE");
+            string tempStr = ClsDB.GetSettings("QuestionGridSave");
+            if (tempStr == "ON") { SetGridDisp(); }
+        }
+
+        //検索条件と追加項目のコントロールを作成
+        private void MakePropaty()
+        {
+            flowLayoutPanel1.Controls.Clear();
+            flowLayoutPanel2.Controls.Clear();
+            myChekBoxSashi = new CheckBox[0];
+            chekGakunen1.Visible = (strID == "MATH");
+            chekGakunen2.Visible = (strID == "MATH");
+            chekPageA.Visible = (strID == "MATH");
+            chekPageB.Visible = (strID == "MATH");
+
+            DataTable dt = ClsDB.GetDataSetPropatys(strID);
+            if (dt == null) { return; }
+            foreach (DataRow row in dt.Rows)
+            {
+                string strTag = row["id"].ToString();
+                string strName = row["name"].ToString();
+                string strMethod = row["input_method"].ToString();
+                string strOption = row["input_option"].ToString();
+                string[] items = (strOption == "") ? new string[0] : strOption.Split('|');
+
+                //検索条件（学年は学年チェック、領域は理科のみ）
+                if (row["search"].ToString() == "1" && strTag != "1030" && (strTag != "1002" || strID == "SCIENCE"))
+                {
+                    Control ctl;
+                    if (strMethod == "check" && items.Length == 0)
+                    {
+                        ctl = new CheckBox() { Text = strName, Tag = strTag, AutoSize = true };
+                    }
+                    else
+                    {
+                        flowLayoutPanel1.Controls.Add(new Label() { Text = strName, Width = 110, TextAlign = ContentAlignment.MiddleLeft });
+                        if (items.Length == 0)
+                        {
+                            ctl = new TextBox() { Tag = strTag, Width = 200 };
+                        }
+                        else
+                        {
+                            //収録冊子（分類）はmyChekBoxSashiで検索するのでTagなし
+                            FlowLayoutPanel fl = new FlowLayoutPanel() { AutoSize = true, Margin = new Padding(0) };
+                            if (strTag != "1005") { fl.Tag = strTag; }
+                            foreach (string item in items)
+                            {
+                                fl.Controls.Add(new CheckBox() { Text = item, AutoSize = true });
+                            }
+                            if (strTag == "1005")
+                            {
+                                myChekBoxSashi = fl.Controls.OfType<CheckBox>().ToArray();
+                            }
+                            ctl = fl;
+                        }
+                    }
+                    flowLayoutPanel1.Controls.Add(ctl);
+                    flowLayoutPanel1.SetFlowBreak(ctl, true);
+                }
+
+                //追加項目（K1030より後でpanelDBに無い項目）
+                if (int.Parse(strTag) > 1030 && !panelDB.Controls.Cast<Control>().Any(c => strTag.Equals(c.Tag)))
+                {
+                    Label lb = new Label() { Text = strName, Tag = strTag, Width = 110, TextAlign = ContentAlignment.MiddleLeft };
+                    lb.Click += new EventHandler(myLabels2_Click);
+                    flowLayoutPanel2.Controls.Add(lb);
+                    Control ctl;
+                    if (strMethod == "check")
+                    {
+                        ctl = new CheckBox() { Tag = strTag, AutoSize = true };
+                    }
+                    else if (items.Length > 0)
+                    {
+                        ctl = new FlowLayoutPanel() { AutoSize = true, Margin = new Padding(0) };
+                        foreach (string item in items)
+                        {
+                            ctl.Controls.Add(new RadioButton() { Text = item, Tag = strTag, AutoSize = true });
+                        }
+                    }
+                    else
+                    {
+                        ctl = new TextBox() { Tag = strTag, Width = 220 };
+                    }
+                    flowLayoutPanel2.Controls.Add(ctl);
+                    flowLayoutPanel2.SetFlowBreak(ctl, true);
+                }
+            }
+        }
+
+        //パスのノードの子ノードのテキストを取得
+        private string[] GetTreeItems(string strPath)
+        {
+            string[] strArr = null;
+            TreeNode tn = treeView_Categories.Nodes[0];
+
+            //カテゴリ\学年\単元\章のフルパスでノードを取得
+            TreeNode nodRtn = GetTreeNode(tn, strPath);
+
+            if (nodRtn != null)
+            {
+                int n = nodRtn.Nodes.Count;
+                strArr = new string[n];
+                for (int i = 0; i < n; i++)
+                {
+                    strArr[i] = nodRtn.Nodes[i].Text;
+                }
+                return strArr;
+            }
+            else
+            {
+                strArr = new string[0];
+                return strArr;
+            }
+
+        }
+
+        //pathからノードを検索
+        private TreeNode GetTreeNode(TreeNode inNode, string strPath)
+        {
+            if (inNode.Text == strPath)
+            {
+                return inNode;
+            }
+
+            for (int i = 0; i < inNode.Nodes.Count; i++)
+            {
+                TreeNode tn = inNode.Nodes[i];
+                if (tn.FullPath == strPath)
+                {
+                    return tn;
+                }
+
+                if (tn.Nodes.Count > 0)
+                {
+                    TreeNode tn2 = GetTreeNode(tn, strPath);
+                    if (tn2 != null)
+                    {
+                        return tn2;
+                    }
+                }
+            }
+
+            return null;
+        }
+
         //グリッド表示用データ取得
         DataTable GetGridData(string kyokaID)
         {
