@@ -10,7 +10,7 @@ namespace CalriTix.Tests
 {
     public class KanriMenuTests
     {
-        const string Q1 = "M,,E,2024,T,,12,,1,小1算数,,q1.docx,たしざん_j,１年＞たしざん＞たしざん(1),,1,,たしざん";
+        const string Q1 = "M,,E,2024,T,,12,,1,小1算数,,q1.docx,たしざん_j,小1＞たしざん＞たしざん(1),,1,,たしざん";
         static string Db { get { return TestEnv.Es + "/MATH/Repository.sdf"; } }
         static string QDir { get { return "/srv/CalriTix/Network/SysavelDB/SysavelES/MATH/MATH_問題/0000/"; } }
 
@@ -63,7 +63,7 @@ namespace CalriTix.Tests
             TestEnv.Reset();
             TestEnv.Sql(TestEnv.Es + "/MATH/Current/Repository.sdf", "INSERT INTO questions (id, filename) VALUES (100001, 'q1.docx'), (100002, 'q2.docx')");
             Docx(In("p1.docx"), "プリント\r");
-            Csv(In("p.csv"), "区分,ファイル", "M,p1,１年＞たしざん,標準,指定なし");
+            Csv(In("p.csv"), "区分,ファイル", "M,p1,小1＞たしざん,標準,指定なし");
             Csv(In("p1.csv"), "問題ファイル", "q2", "q1.docx");
             var f = new Form_KanriMenu();
             TestEnv.Dialogs(() => TestEnv.Click(f, "buttonPrintAdd"), Pick(In("p.csv")));
@@ -79,7 +79,7 @@ namespace CalriTix.Tests
             string dest = In("folders");
             Directory.CreateDirectory(dest);
             TestEnv.Dialogs(() => TestEnv.Click(new Form_KanriMenu(), "button_MakeFolderFromXML"), Pick(TestEnv.Es + "/MATH/question_category.xml"), Pick(dest));
-            Assert.True(Directory.Exists(dest + "/カテゴリ/１年/たしざん/たしざん(2)"));
+            Assert.True(Directory.Exists(dest + "/カテゴリ/小1/たしざん/たしざん(2)"));
             Assert.Equal(10, Directory.GetDirectories(dest, "*", SearchOption.AllDirectories).Length);
         }
 

@@ -20,11 +20,11 @@ namespace CalriTix.Tests
             for (int q = 1; q <= 3; q++)
             {
                 string[] f = new string[14];
-                f[11] = "q" + q + ".docx"; f[12] = "問題" + q; f[13] = "１年>たしざん>たしざん(1)";
+                f[11] = "q" + q + ".docx"; f[12] = "問題" + q; f[13] = "小1>たしざん>たしざん(1)";
                 Assert.Equal(0, ClsDB.ExcelQuestionSave("MATH", "10000" + q, f));
             }
             for (int p = 1; p <= 2; p++)
-                Assert.Equal(0, ClsDB.ExcelPrintSave("MATH", "10000" + p, new[] { "M", "プリント" + p, "１年>たしざん", "標準", "指定なし" }));
+                Assert.Equal(0, ClsDB.ExcelPrintSave("MATH", "10000" + p, new[] { "M", "プリント" + p, "小1>たしざん", "標準", "指定なし" }));
             ClsDB.WritePrintList("MATH", "100001", "100001", 1, 2);
             ClsDB.WritePrintList("MATH", "100002", "100002", 1, 2);
             ClsDB.WritePrintList("MATH", "100002", "100003", 2, 2);

@@ -21,7 +21,7 @@ namespace CalriTix.Tests
             TestEnv.Reset();
             TestEnv.Sql(Repo, "INSERT INTO questions VALUES (100001,'たしざん1','01-01-01','収録データ','2020-01-01','2020-01-01','q1.docx',1),"
                 + "(100002,'かけ算2','02-01','収録データ','2020-01-01','2020-01-01','q2.docx',1);"
-                + "INSERT INTO property_values (question_id,type_id,value) VALUES (100001,1030,'１年'),(100001,1017,'たしざん'),"
+                + "INSERT INTO property_values (question_id,type_id,value) VALUES (100001,1030,'小1'),(100001,1017,'たしざん'),"
                 + "(100001,1018,'たしざん(1)'),(100001,1007,'012'),(100001,1021,'りんご'),(100002,1030,'小2'),(100002,1007,'034'),(100002,1021,'みかん');");
             Assert.Equal(0, ClsDB.AddGridTbl("MATH"));
             TestEnv.Click(new Form_KanriMenu(), "buttonQuestionMnt");
@@ -76,8 +76,8 @@ namespace CalriTix.Tests
             C<TextBox>(f, "textBoxK1021").Text = "ばなな";
             var msgs = TestEnv.Dialogs(() => C<Button>(f, "buttonUpdate").PerformClick(), DialogResult.Yes, DialogResult.OK);
             Assert.Equal("データベースを更新しました！", msgs.Last());
-            Assert.Equal("01-01-01|2|１年|たしざん|たしざん(1)|ばなな", TestEnv.Sql(Repo, "SELECT q.category_code, q.uppdate, K1030, K1017, K1018, K1021 FROM questions q JOIN GridTbl g ON g.id = q.id WHERE q.id = 100001"));
-            Assert.Equal("1017|たしざん\n1018|たしざん(1)\n1021|ばなな\n1030|１年", TestEnv.Sql(Repo, "SELECT type_id, value FROM property_values WHERE question_id = 100001 AND type_id <> 1007 ORDER BY type_id"));
+            Assert.Equal("01-01-01|2|小1|たしざん|たしざん(1)|ばなな", TestEnv.Sql(Repo, "SELECT q.category_code, q.uppdate, K1030, K1017, K1018, K1021 FROM questions q JOIN GridTbl g ON g.id = q.id WHERE q.id = 100001"));
+            Assert.Equal("1017|たしざん\n1018|たしざん(1)\n1021|ばなな\n1030|小1", TestEnv.Sql(Repo, "SELECT type_id, value FROM property_values WHERE question_id = 100001 AND type_id <> 1007 ORDER BY type_id"));
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace CalriTix.Tests
             string[] fields = new string[18];
             fields[11] = "q1.docx";
             fields[12] = "たしざん_j";
-            fields[13] = "１年>たしざん>たしざん(1)";
+            fields[13] = "小1>たしざん>たしざん(1)";
             Assert.Equal(0, ClsDB.ExcelQuestionSave("MATH", id, fields));
             Assert.Equal("100002", ClsDB.GetMondaiID2("MATH", 1, 2));
             Assert.Equal("", ClsDB.DbMarge());
