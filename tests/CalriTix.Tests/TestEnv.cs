@@ -45,6 +45,9 @@ namespace CalriTix.Tests
         public static AddInHost Reset()
         {
             AddInHost h = Host;
+            ThisAddIn a = h.AddIn;
+            a.DocumentsList.Clear();
+            a.ControlsList.Clear();
             while (h.Application.Documents.Count > 0)
             {
                 h.Application.ActiveDocument.Saved = true;
@@ -53,10 +56,7 @@ namespace CalriTix.Tests
             while (h.CustomTaskPanes.Count > 0) h.CustomTaskPanes.RemoveAt(0);
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
             Install();
-            ThisAddIn a = h.AddIn;
             a.HensuClear();
-            a.DocumentsList.Clear();
-            a.ControlsList.Clear();
             foreach (var kv in atStartup) typeof(ThisAddIn).GetField(kv.Key).SetValue(a, kv.Value);
             h.Button("button_KanriMenu").Visible = false;
             a.UsersDic.Clear();
