@@ -202,6 +202,9 @@ namespace CalriTix
 					}
 				}
 			}
+
+			//閉じる文書の作業ウィンドウを削除
+			if (!Cancel) ClsWord.DeleteCustomPanes(doc.Name);
 		}
 
 		private void Application_DocumentBeforeSave(Microsoft.Office.Interop.Word.Document doc, ref bool SaveAsUI, ref bool Cancel)
