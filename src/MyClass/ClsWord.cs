@@ -473,7 +473,7 @@ namespace CalriTix.MyClass
             try
             {
                 //プリント原本とプレビュー
-                string strFolder = ClsDB.GetPathNameNew(strKyokaID, "my_print", true);
+                string strFolder = ClsDB.GetPathNameNew(strKyokaID, "my_print", true) + @"\" + ClsDB.GetSaveFolder(strID);
                 if (!Directory.Exists(strFolder))
                 {
                     Directory.CreateDirectory(strFolder);
