@@ -87,6 +87,132 @@ namespace CalriTix.UserForms
         }
 
 
+        //登録画面のロード
+        private void UserControl_MakeQuestion_Load(object sender, EventArgs e)
+        {
+            Load_F = true;
+
+            strKyokaID = MyClass.ClsDB.GetKyokaID();
+
+            //タイトル
+            labelTitle = new Label();
+            labelTitle.Location = new Point(3, 0);
+            labelTitle.Size = new Size(64, 20);
+            labelTitle.Text = "タイトル";
+            labelTitle.TextAlign = ContentAlignment.MiddleCenter;
+            textBox_Title = new TextBox();
+            textBox_Title.Location = new Point(73, 0);
+            textBox_Title.Size = new Size(268, 19);
+            this.panel1.Controls.Add(labelTitle);
+            this.panel1.Controls.Add(textBox_Title);
+
+            //カテゴリツリー（ノードのTag=カテゴリコード）
+            string strXml = MyClass.ClsDB.GetSysavelRoot() + @"\SysavelES\" + strKyokaID + @"\question_category.xml";
+            MyClass.ClsXml clsXml = new MyClass.ClsXml(strXml);
+            this.treeView_Categories.Nodes.Clear();
+            this.treeView_Categories.Nodes.Add(clsXml.TNode);
+            this.treeView_Categories.Nodes[0].Expand();
+
+            //登録用の属性（Tag=属性ID）
+            DataTable dt = MyClass.ClsDB.GetDataSetPropatys(strKyokaID);
+            List<DataRow> rows = new List<DataRow>();
+            int nMax = 1;
+            foreach (DataRow dr in dt.Rows)
+            {
+                if (dr["regist"].ToString() != "1")
+                {
+                    continue;
+                }
+                //領域は理科のみ
+                if (dr["id"].ToString() == "1002" && strKyokaID != "SCIENCE")
+                {
+                    continue;
+                }
+                rows.Add(dr);
+                nMax = Math.Max(nMax, dr["input_option"].ToString().Split('|').Length);
+            }
+
+            int n = rows.Count;
+            myLabels = new Label[n];
+            myTextBoxes = new TextBox[n];
+            myComboBoxes = new ComboBox[n];
+            myFlowPanels = new FlowLayoutPanel[n];
+            myRadioButtons = new RadioButton[n, nMax];
+            myChekBoxes = new CheckBox[n, nMax];
+
+            for (int i = 0; i < n; i++)
+            {
+                string strTag = rows[i]["id"].ToString();
+                string strMethod = rows[i]["input_method"].ToString();
+                string[] arrOption = rows[i]["input_option"].ToString().Split('|');
+
+                myLabels[i] = new Label();
+                myLabels[i].Size = new Size(80, 20);
+                myLabels[i].Text = rows[i]["name"].ToString();
+                myLabels[i].TextAlign = ContentAlignment.MiddleLeft;
+                this.flowLayoutPanel1.Controls.Add(myLabels[i]);
+
+                Control cntrl;
+                switch (strMethod)
+                {
+                    case "combo":
+                        myComboBoxes[i] = new ComboBox();
+                        myComboBoxes[i].DropDownStyle = ComboBoxStyle.DropDownList;
+                        myComboBoxes[i].Size = new Size(230, 20);
+                        myComboBoxes[i].Tag = strTag;
+                        if (strTag == "1030") //学年=カテゴリ直下のフォルダ
+                        {
+                            myComboBoxes[i].Items.AddRange(GetTreeItems("カテゴリ"));
+                        }
+                        myComboBoxes[i].SelectedIndexChanged += new EventHandler(myComboBoxes_SelectedIndexChanged);
+                        cntrl = myComboBoxes[i];
+                        break;
+
+                    case "radio":
+                    case "check":
+                        myFlowPanels[i] = new FlowLayoutPanel();
+                        myFlowPanels[i].AutoSize = true;
+                        myFlowPanels[i].MaximumSize = new Size(230, 0);
+                        for (int j = 0; j < arrOption.Length; j++)
+                        {
+                            if (strMethod == "radio")
+                            {
+                                myRadioButtons[i, j] = new RadioButton();
+                                myRadioButtons[i, j].AutoSize = true;
+                                myRadioButtons[i, j].Text = arrOption[j];
+                                myRadioButtons[i, j].Tag = strTag;
+                                myFlowPanels[i].Controls.Add(myRadioButtons[i, j]);
+                            }
+                            else
+                            {
+                                myChekBoxes[i, j] = new CheckBox();
+                                myChekBoxes[i, j].AutoSize = true;
+                                myChekBoxes[i, j].Text = arrOption[j];
+                                myChekBoxes[i, j].Tag = strTag;
+                                myFlowPanels[i].Controls.Add(myChekBoxes[i, j]);
+                            }
+                        }
+                        cntrl = myFlowPanels[i];
+                        break;
+
+                    default:
+                        myTextBoxes[i] = new TextBox();
+                        myTextBoxes[i].Size = new Size(230, 19);
+                        myTextBoxes[i].Tag = strTag;
+                        cntrl = myTextBoxes[i];
+                        break;
+                }
+                this.flowLayoutPanel1.Controls.Add(cntrl);
+                this.flowLayoutPanel1.SetFlowBreak(cntrl, true);
+            }
+
+            //単元名→領域
+            ReadRyoikiJyoho();
+
+            Load_F = false;
+        }
+
+
         protected override void OnPaintBackground(PaintEventArgs pevent)
         {
         }

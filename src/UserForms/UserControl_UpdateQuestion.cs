@@ -161,7 +161,7 @@ namespace CalriTix.UserForms
             string text2 = this.textBoxID.Text;
             try
             {
-                string pathNameNew = ClsDB.GetPathNameNew(this.strKyokaID, "question", false);
+                string pathNameNew = ClsDB.GetPathNameNew(this.strKyokaID, "question", true);
                 string text3 = ClsDB.GetSaveFolder(text2);
                 text3 = pathNameNew + "\\" + text3;
                 string identityReference = Environment.UserDomainName + "\\" + Environment.UserName;
@@ -204,7 +204,7 @@ namespace CalriTix.UserForms
             Globals.ThisAddIn.OverWrite_F = true;
             Globals.ThisAddIn.OverWrite_ID = text2;
             string path = Globals.ThisAddIn.Application.ActiveDocument.Name;
-            string pathNameNew2 = ClsDB.GetPathNameNew(this.strKyokaID, "question", false);
+            string pathNameNew2 = ClsDB.GetPathNameNew(this.strKyokaID, "question", true);
             string text6 = ClsDB.GetSaveFolder(text2);
             text6 = pathNameNew2 + "\\" + text6;
             if (!System.IO.Directory.Exists(text6))
@@ -339,7 +339,7 @@ namespace CalriTix.UserForms
                     try
                     {
                         string overWrite_ID = Globals.ThisAddIn.OverWrite_ID;
-                        string pathNameNew3 = ClsDB.GetPathNameNew(this.strKyokaID, "question", false);
+                        string pathNameNew3 = ClsDB.GetPathNameNew(this.strKyokaID, "question", true);
                         string text16 = ClsDB.GetSaveFolder(overWrite_ID);
                         text16 = pathNameNew3 + "\\" + text16;
                         string identityReference2 = Environment.UserDomainName + "\\" + Environment.UserName;

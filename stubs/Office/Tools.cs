@@ -138,6 +138,8 @@ namespace Microsoft.Office.Tools
             {
                 if (visible == value) return;
                 visible = value;
+                // Office creates the pane's control (raising its Load) when the pane is first shown.
+                if (visible && !Control.Created) Control.CreateControl();
                 var handler = VisibleChanged;
                 if (handler != null) handler(this, EventArgs.Empty);
             }
