@@ -160,7 +160,7 @@ namespace CalriTix.Tests
             Assert.Equal("200001|たしざんプリント|01|1001|1000|1006|マイデータ|200001.docx",
                 TestEnv.Sql(Cur, "SELECT id, title, category_code, template_id, name_id, name_ans_id, my_flg, filename FROM prints WHERE id >= 200000"));
             Assert.Equal("200001|1\n100001|2", TestEnv.Sql(Cur, "SELECT question_id, sort FROM print_list WHERE print_id = 200001 ORDER BY sort"));
-            Assert.True(File.Exists("/srv/CalriTix/User/SysavelDB/user01/MATH/MATH_マイプリント/200001.docx"));
+            Assert.True(File.Exists("/srv/CalriTix/User/SysavelDB/user01/MATH/MATH_マイプリント/0000/200001.docx"));
             Assert.Equal("たしざんプリント", TestEnv.Sql(Mine, "SELECT title FROM prints"));
             Assert.StartsWith("プリント_", doc.Name);
         }

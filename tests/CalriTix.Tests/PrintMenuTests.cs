@@ -61,8 +61,7 @@ namespace CalriTix.Tests
             Assert.Equal(new object[] { "たしざんプリント", "01", "標準", "指定なし", 0, true, null },
                 new object[] { a.PrintTitle, a.PrintCategry, a.PrintTemplate, a.PrintNameColumnQ, a.PrintMakeMode, a.PrintMake_F, a.PrintID });
 
-            // the host shows the pane: its Load; then a search in １年 and both hits inserted
-            TestEnv.Call(uc, "UserControl_MakePrint_Load", uc, EventArgs.Empty);
+            // a search in 小1 and both hits inserted
             TreeView qtree = TestEnv.Get<TreeView>(uc, "treeView_Categories");
             qtree.SelectedNode = qtree.Nodes[0].Nodes[0];
             TestEnv.Click(uc, "button_Search");
@@ -115,7 +114,6 @@ namespace CalriTix.Tests
             Assert.Equal(new[] { "100002", "100001" }, a.MondaiList);
             Assert.IsType<UserControl_UpdatePrint>(a.myCustomTaskPane2.Control);
             Assert.Same(a.userControlUpdatePrint, a.myCustomTaskPane2.Control);
-            TestEnv.Call(a.userControlUpdatePrint, "UserControl_UpdatePrint_Load", a.userControlUpdatePrint, EventArgs.Empty);
             Assert.Equal(new[] { "１　Q100002", "２　Q100001" }, TestEnv.Get<ListBox>(a.userControlUpdatePrint, "listBox_Mondai").Items.Cast<string>());
         }
 

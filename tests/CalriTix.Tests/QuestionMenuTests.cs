@@ -79,7 +79,7 @@ namespace CalriTix.Tests
             TreeNode node = tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0];
             TestEnv.Call(uc, "treeView_Categories_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
             tree.SelectedNode = node;
-            Assert.Equal(new[] { "１年", "たしざん", "たしざん(1)" }, new[] { "1030", "1017", "1018" }.Select(t => Tagged<ComboBox>(uc, t).Text));
+            Assert.Equal(new[] { "小1", "たしざん", "たしざん(1)" }, new[] { "1030", "1017", "1018" }.Select(t => Tagged<ComboBox>(uc, t).Text));
             Assert.Equal("01-01-01", uc.GetCategory());
             Tagged<RadioButton>(uc, "1031").Checked = true;
             Tagged<CheckBox>(uc, "1032").Checked = true;
@@ -133,8 +133,9 @@ namespace CalriTix.Tests
                 new[] { TestEnv.Get<TextBox>(uc, "textBoxID").Text, TestEnv.Get<TextBox>(uc, "textBoxTitle").Text, TestEnv.Get<string>(uc, "strPanelName") });
 
             doc.Sections[1].Range.Text = "変更した問題文\f";
-            Assert.Equal(new[] { "データベースに保存しますか？", "問題をデータベースに保存しました！" },
-                TestEnv.Dialogs(() => TestEnv.Click(uc, "buttonSave"), DialogResult.Yes));
+            // the previews (WPF) cannot be made under Mono: their message comes once per section
+            var shown = TestEnv.Dialogs(() => TestEnv.Click(uc, "buttonSave"), DialogResult.Yes);
+            Assert.Equal(new[] { "データベースに保存しますか？", "問題をデータベースに保存しました！" }, shown.Where(m => !m.Contains("プレビュー作成エラー")));
             Assert.Contains("変更した問題文", File.ReadAllText(MyQ + "/200001-Que.xml"));
             Assert.Contains("元の解答です", File.ReadAllText(MyQ + "/200001-Ans.xml"));
             Assert.Contains("元の問題文", File.ReadAllText(TestEnv.Es + "/TEMP/BACK/200001-Que.xml"));
