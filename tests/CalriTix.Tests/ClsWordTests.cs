@@ -11,7 +11,7 @@ using Word = Microsoft.Office.Interop.Word;
 namespace CalriTix.Tests
 {
     // ClsWord: the question / print / template save from Word and the add-in documents' panes.
-    public class ClsWordTests : IDisposable
+    public class ClsWordTests
     {
         const string QFolder = "/srv/CalriTix/User/SysavelDB/user01/MATH/MATH_問題/MyData/0000/";
         readonly AddInHost host = TestEnv.Reset();
@@ -19,13 +19,6 @@ namespace CalriTix.Tests
         static string Cur { get { return TestEnv.Es + "/MATH/Current/Repository.sdf"; } }
 
         static string Mine { get { return TestEnv.Es + "/MATH/user01/Repository.sdf"; } }
-
-        // Registered documents left open would make the next Reset's Close ask "終了しますか".
-        public void Dispose()
-        {
-            host.AddIn.DocumentsList.Clear();
-            host.AddIn.ControlsList.Clear();
-        }
 
         // An add-in document as the menus make it: saved at once under TEMP as <kind>_<time>.docx.
         static Word.Document NewDoc(string kind, string text)

@@ -9,14 +9,8 @@ using Word = Microsoft.Office.Interop.Word;
 
 namespace CalriTix.Tests
 {
-    public class PrintMenuTests : IDisposable
+    public class PrintMenuTests
     {
-        // Add-in documents left open would make the next Reset's close ask "終了しますか？" (DocumentBeforeClose).
-        public void Dispose()
-        {
-            TestEnv.AddIn.DocumentsList.Clear();
-        }
-
         static string Cur { get { return TestEnv.Es + "/MATH/Current/Repository.sdf"; } }
         const string NetQ = "/srv/CalriTix/Network/SysavelDB/SysavelES/MATH/MATH_問題/0000/";
         const string MyQ = "/srv/CalriTix/User/SysavelDB/user01/MATH/MATH_問題/MyData/0000/";

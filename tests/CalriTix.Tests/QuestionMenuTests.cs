@@ -9,14 +9,8 @@ using Xunit;
 
 namespace CalriTix.Tests
 {
-    public class QuestionMenuTests : System.IDisposable
+    public class QuestionMenuTests
     {
-        // The add-in's documents ask "終了しますか？" on the last close: unregistered, Reset closes them silently.
-        public void Dispose()
-        {
-            TestEnv.AddIn.DocumentsList.Clear();
-        }
-
         const string NetQ = "/srv/CalriTix/Network/SysavelDB/SysavelES/MATH/MATH_問題/0000";
         const string MyQ = "/srv/CalriTix/User/SysavelDB/user01/MATH/MATH_問題/MyData/0000";
 
