@@ -128,6 +128,12 @@ namespace CalriTix.MyClass
         {
             Microsoft.Office.Tools.CustomTaskPane pane = GetPane(panelName);
             Word.Document doc = GetMyDocument(panelName);
+            //変更中の自分の問題は作業ウィンドウの保存で登録する
+            if (pane != null && pane.Control is UserControl_UpdateQuestion)
+            {
+                ((UserControl_UpdateQuestion)pane.Control).Save();
+                return -9;
+            }
             UserControl_MakeQuestion uc = (pane == null) ? null : pane.Control as UserControl_MakeQuestion;
             if (uc == null || doc == null)
             {

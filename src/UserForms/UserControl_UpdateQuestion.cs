@@ -145,6 +145,12 @@ namespace CalriTix.UserForms
             }
         }
 
+        //文書の保存（Ctrl+S）から
+        public void Save()
+        {
+            this.buttonSave_Click(this, EventArgs.Empty);
+        }
+
         private void buttonSave_Click(object sender, EventArgs e)
         {
             string text = "データベースに保存しますか？";

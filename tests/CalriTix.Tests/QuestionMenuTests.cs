@@ -127,8 +127,8 @@ namespace CalriTix.Tests
                 new[] { TestEnv.Get<TextBox>(uc, "textBoxID").Text, TestEnv.Get<TextBox>(uc, "textBoxTitle").Text, TestEnv.Get<string>(uc, "strPanelName") });
 
             doc.Sections[1].Range.Text = "変更した問題文\f";
-            // the previews (WPF) cannot be made under Mono: their message comes once per section
-            var shown = TestEnv.Dialogs(() => TestEnv.Click(uc, "buttonSave"), DialogResult.Yes);
+            // Ctrl+S saves through the pane's 保存; the previews (WPF) cannot be made under Mono: their message comes once per section
+            var shown = TestEnv.Dialogs(() => doc.Save(), DialogResult.Yes);
             Assert.Equal(new[] { "データベースに保存しますか？", "問題をデータベースに保存しました！" }, shown.Where(m => !m.Contains("プレビュー作成エラー")));
             Assert.Contains("変更した問題文", File.ReadAllText(MyQ + "/200001-Que.xml"));
             Assert.Contains("元の解答です", File.ReadAllText(MyQ + "/200001-Ans.xml"));
