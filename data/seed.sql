@@ -21,7 +21,7 @@ INSERT INTO property_types (id, name, input_method, input_option, seq, regist, s
  (1026, '考え方', 'text', NULL, 26, 0, 0, 0),
  (1027, '手書き解答', 'text', NULL, 27, 0, 0, 0),
  (1028, '手書き考え方', 'text', NULL, 28, 0, 0, 0),
- (1030, '学年', 'combo', '小1|小2|小3|小4|小5|小6', 30, 1, 1, 1),
+ (1030, '学年', 'combo', '小1|小2|小3|小4|小5|小6', 15, 1, 1, 1),
  (1031, '出題形式', 'radio', '選択|短答|記述|作図', 31, 1, 1, 1),
  (1032, '評価規準', 'check', '知識・技能|思考・判断・表現', 32, 1, 1, 1);
 INSERT INTO names (id, title, path, sort) VALUES

@@ -65,7 +65,7 @@ namespace CalriTix.Tests
             Assert.Equal(pane.Title, TestEnv.Get<string>(uc, "strPanelName"));
             Assert.Equal("MATH", uc.GetKyokaID());
             // the properties to register (領域 is SCIENCE's only)
-            Assert.Equal(new[] { "1017", "1018", "1021", "1030", "1031", "1032" },
+            Assert.Equal(new[] { "1030", "1017", "1018", "1021", "1031", "1032" },
                 uc.GetFlowPanel().Controls.Cast<Control>().Where(c => !(c is Label)).Select(c => (string)(c.Tag ?? c.Controls[0].Tag)));
 
             // a click in the category tree sets 学年 and the units; then 出題形式 and 評価規準
