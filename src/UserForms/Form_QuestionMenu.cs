@@ -25,12 +25,7 @@ namespace CalriTix.UserForms
             Globals.ThisAddIn.callQuestionMode = 0;
 
             Word.Document doc = AddQuestionDocument();
-            string strPanelName = SaveQuestionDocument(doc);
-
-            UserControl_MakeQuestion uc = new UserControl_MakeQuestion();
-            uc.SetPanelName(strPanelName);
-            Globals.ThisAddIn.userControlMakeQuestion = uc;
-            Globals.ThisAddIn.myCustomTaskPane = ClsWord.AddCustomPane(doc, uc, strPanelName);
+            ShowMakeQuestionPane(doc, SaveQuestionDocument(doc));
 
             this.Close();
         }
@@ -51,13 +46,7 @@ namespace CalriTix.UserForms
 
             Word.Document doc = AddQuestionDocument();
             InsertQuestionXml(doc, strKyokaID, strID, ClsDB.IsMyMondai(strKyokaID, strID, 1));
-            string strPanelName = SaveQuestionDocument(doc);
-
-            UserControl_MakeQuestion uc = new UserControl_MakeQuestion();
-            uc.SetPanelName(strPanelName);
-            Globals.ThisAddIn.userControlMakeQuestion = uc;
-            Globals.ThisAddIn.myCustomTaskPane = ClsWord.AddCustomPane(doc, uc, strPanelName);
-            uc.SetTitle(strTitle);
+            ShowMakeQuestionPane(doc, SaveQuestionDocument(doc)).SetTitle(strTitle);
 
             this.Close();
         }
@@ -96,6 +85,16 @@ namespace CalriTix.UserForms
         }
 
         //問題テンプレートから新しい文書を作成
+        //問題作成の作業ウィンドウを表示する
+        private UserControl_MakeQuestion ShowMakeQuestionPane(Word.Document doc, string strPanelName)
+        {
+            UserControl_MakeQuestion uc = new UserControl_MakeQuestion();
+            uc.SetPanelName(strPanelName);
+            Globals.ThisAddIn.userControlMakeQuestion = uc;
+            Globals.ThisAddIn.myCustomTaskPane = ClsWord.AddCustomPane(doc, uc, strPanelName);
+            return uc;
+        }
+
         private Word.Document AddQuestionDocument()
         {
             string strTemplate = ClsDB.GetSysavelRoot() + @"\SysavelES\" + ClsDB.GetKyokaID() + @"\templates\問題テンプレート.docx";

@@ -173,10 +173,13 @@ namespace CalriTix.UserForms
 
             Cursor.Current = Cursors.WaitCursor;
             this.Refresh();
+            SavePrint(strPanelName);
+        }
 
+        //プリントを登録して結果を表示する（変更用の作業ウィンドウからも）
+        internal static void SavePrint(string strPanelName)
+        {
             int nRtnCode = MyClass.ClsWord.SavePrint(strPanelName);
-            // ライブラリ更新
-            MyClass.ClsDB.DbMargeCurennt();
 
             Cursor.Current = Cursors.Default;
 

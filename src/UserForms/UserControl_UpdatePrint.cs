@@ -51,32 +51,7 @@ namespace CalriTix.UserForms
             Cursor.Current = Cursors.WaitCursor;
             this.Refresh();
 
-            int nRtnCode = ClsWord.SavePrint(strPanelName);
-            // ライブラリ更新
-            ClsDB.DbMargeCurennt();
-
-            Cursor.Current = Cursors.Default;
-
-            if (nRtnCode == 0)
-            {
-                if (Globals.ThisAddIn.Sushiki30_F)
-                {
-                    Form_PrintSavedMess form = new Form_PrintSavedMess();
-                    form.ShowDialog();
-                    Globals.ThisAddIn.Sushiki30_F = false;
-                }
-                else
-                {
-                    MessageBox.Show("プリントをデータベースに登録しました！");
-                }
-                Globals.ThisAddIn.Application.ActiveDocument.Saved = true;
-                return;
-            }
-            else if (nRtnCode == -9)
-            {
-                return;
-            }
-            MessageBox.Show("プリントの登録に失敗しました！");
+            UserControl_MakePrint.SavePrint(strPanelName);
         }
 
         //保存しないで文書を閉じる
