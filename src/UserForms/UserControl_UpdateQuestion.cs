@@ -222,7 +222,7 @@ namespace CalriTix.UserForms
             // preview.
             string text8 = text7 + "\\" + text2 + ".docx";
             object saveName = text8;
-            // The flag is set before each SaveAs and is not reset in this method.
+            // The flag is set before each SaveAs and set back after them, so a later Ctrl+S saves again.
             Globals.ThisAddIn.DocumentSave_F = true;
             object missing = System.Reflection.Missing.Value;
             ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref saveName, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
@@ -232,6 +232,7 @@ namespace CalriTix.UserForms
             object text10 = text9;
             Globals.ThisAddIn.DocumentSave_F = true;
             ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref text10, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+            Globals.ThisAddIn.DocumentSave_F = false;
             Microsoft.Office.Interop.Word.Document activeDocument = Globals.ThisAddIn.Application.ActiveDocument;
             int numSection;
             // Word sections are 1-based. A failure in one section does not stop the loop, so later

@@ -133,6 +133,11 @@ namespace CalriTix.Tests
             Assert.Contains("変更した問題文", File.ReadAllText(MyQ + "/200001-Que.xml"));
             Assert.Contains("元の解答です", File.ReadAllText(MyQ + "/200001-Ans.xml"));
             Assert.Contains("元の問題文", File.ReadAllText(TestEnv.Es + "/TEMP/BACK/200001-Que.xml"));
+
+            // a second Ctrl+S after the pane's save registers the new text again
+            doc.Sections[1].Range.Text = "二度目の問題文\f";
+            Assert.Contains("データベースに保存しますか？", TestEnv.Dialogs(() => doc.Save(), DialogResult.Yes));
+            Assert.Contains("二度目の問題文", File.ReadAllText(MyQ + "/200001-Que.xml"));
         }
 
         [Fact]
