@@ -883,6 +883,12 @@ namespace CalriTix.UserForms
 
             }
         }
+        //閉じるとき、列の表示と並び順を保存する
+        private void Form_QuestionMentenance_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            SaveGridDisp();
+        }
+
         private void SaveGridDisp()
         {
             string sysavelPath = ClsDB.GetSysavelRoot();

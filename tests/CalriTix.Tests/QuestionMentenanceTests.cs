@@ -70,6 +70,29 @@ namespace CalriTix.Tests
         }
 
         [Fact]
+        public void ColumnOrderLeftOnClosingComesBackOnlyWithTheSettingOn()
+        {
+            var f = Open();
+            Func<int> reopen = () =>
+            {
+                f.Close();
+                TestEnv.Click(new Form_KanriMenu(), "buttonQuestionMnt");
+                f = Application.OpenForms.OfType<Form_QuestionMentenance>().Single();
+                return C<DataGridView>(f, "dataGridView1").Columns["Column_ID"].DisplayIndex;
+            };
+            var g = C<DataGridView>(f, "dataGridView1");
+            Assert.True(g.AllowUserToOrderColumns);
+            g.Columns["Column_ID"].DisplayIndex = 5;
+            int left = g.Columns["Column_ID"].DisplayIndex;
+            ClsDB.SetSettings("QuestionGridSave", "ON");
+            // Mono's DisplayIndex setter puts a column one place short of where it is sent
+            Assert.InRange(reopen(), left - 1, left);
+            Assert.Contains("問題ID|Column_ID|True|" + left, File.ReadAllLines(TestEnv.Es + "/MATH/GridDisp.txt"));
+            ClsDB.SetSettings("QuestionGridSave", "OFF");
+            Assert.Equal(1, reopen());
+        }
+
+        [Fact]
         public void UpdateWritesOnlyTheChangedField()
         {
             var f = Open();
