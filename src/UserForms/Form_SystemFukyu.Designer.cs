@@ -31,7 +31,7 @@ namespace CalriTix.UserForms
             this.labelMessage.Name = "labelMessage";
             this.labelMessage.Size = new System.Drawing.Size(340, 12);
             this.labelMessage.TabIndex = 0;
-            this.labelMessage.Text = "提供データ保存フォルダから啓林館システムフォルダを復旧します。";
+            this.labelMessage.Text = "提供データ保存フォルダからシステムフォルダを復旧します。";
             // 
             // labelFolder
             // 

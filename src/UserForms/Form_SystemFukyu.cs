@@ -44,7 +44,7 @@ namespace CalriTix.UserForms
             }
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
-            //啓林館システムフォルダ（SysavelDB）へコピーする
+            //システムフォルダ（SysavelDB）へコピーする
             string strRoot = ClsDB.GetSysavelRoot();
             ClsDB.CopyDirectory(strFrom, strRoot, true, new ArrayList());
 
@@ -56,7 +56,7 @@ namespace CalriTix.UserForms
             }
 
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            MessageBox.Show("啓林館システムフォルダを復旧しました！");
+            MessageBox.Show("システムフォルダを復旧しました！");
             this.Close();
         }
 

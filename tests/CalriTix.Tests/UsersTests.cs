@@ -148,7 +148,7 @@ namespace CalriTix.Tests
         public void SystemFukyuRestoresTheSystemFolderFromTheNetworkFolder()
         {
             Setup();
-            // <root> itself is a mount point in the private data namespace: its content goes away
+            // the system folder's SysavelES is lost; 復旧 copies it back from the network folder
             Directory.Delete(TestEnv.Es, true);
             ThisAddIn a = TestEnv.AddIn;
             a.NetworkPath = "";
@@ -163,7 +163,7 @@ namespace CalriTix.Tests
                 }));
                 return true;
             }));
-            Assert.Equal(new[] { "提供データ保存フォルダにシステムデータが見つかりません！", "啓林館システムフォルダを復旧しました！" }, shown);
+            Assert.Equal(new[] { "提供データ保存フォルダにシステムデータが見つかりません！", "システムフォルダを復旧しました！" }, shown);
             Assert.Equal("", ClsDB.GetSettei("settings.txt"));
             Assert.Equal(Net, a.NetworkPath);
             Assert.Equal("user02", a.UserID);
