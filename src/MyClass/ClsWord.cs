@@ -671,9 +671,23 @@ namespace CalriTix.MyClass
                     }
                 }
 
+                //名前を変えたときは、元の登録（ID）の名前とパスを変え、元の文書を削除する
+                string strOldTitle = Globals.ThisAddIn.OldTitleName;
+                string strOldPath = Globals.ThisAddIn.OldWordName;
+                bool blnRename = strOldTitle != null && strOldTitle != strTitle;
+
                 string[] arrConn = { ClsDB.GetConnectStringUser(strKyokaID, strUserID), ClsDB.GetConnectStringKyoka(strKyokaID) };
                 foreach (string strConn in arrConn)
                 {
+                    int numRenamed = blnRename ? TemplatesNamesRename(strConn, strTable, strOldTitle, strOldPath, strTitle, strPath) : 0;
+                    if (numRenamed < 0)
+                    {
+                        return -1;
+                    }
+                    if (numRenamed > 0)
+                    {
+                        continue;
+                    }
                     if (ClsDB.IsNameTitleExist(strConn, strTitle, strPath, sw))
                     {
                         continue;
@@ -683,6 +697,17 @@ namespace CalriTix.MyClass
                     if (TemplatesNamesSave(strConn, strTable, strNewID, strTitle, strPath, strSort) != 0)
                     {
                         return -1;
+                    }
+                }
+
+                //元の文書（名前欄はプレビューも）を削除する。大文字・小文字だけの違いは同じファイルなので残す
+                if (blnRename && !string.Equals(strOldTitle, strTitle, StringComparison.OrdinalIgnoreCase))
+                {
+                    string strOldFile = strOldPath.Substring(strOldPath.LastIndexOf('\\') + 1);
+                    foreach (string strDir in new string[] { strMyFolder, strFolder })
+                    {
+                        DeleteFiles(strDir, strOldFile);
+                        DeleteFiles(strDir, Path.ChangeExtension(strOldFile, null) + "-0.png");
                     }
                 }
             }
@@ -725,6 +750,32 @@ namespace CalriTix.MyClass
                 }
             }
             return result;
+        }
+
+        //templates・namesテーブルの登録の名前とパスを変える（IDはそのまま）　戻り：変えた行数、-1 失敗
+        private static int TemplatesNamesRename(string strConn, string strTable, string strOldTitle, string strOldPath, string strTitle, string strPath)
+        {
+            using (SqlCeConnection con = new SqlCeConnection(strConn))
+            {
+                try
+                {
+                    con.Open();
+                    string query = "UPDATE " + strTable + " SET title = @TITLE, path = @PATH, modified = @MODIFIED" +
+                        " WHERE title = @OLDTITLE AND path = @OLDPATH";
+                    SqlCeCommand cmd = new SqlCeCommand(query, con);
+                    cmd.Parameters.Add(new SqlCeParameter("@TITLE", strTitle));
+                    cmd.Parameters.Add(new SqlCeParameter("@PATH", strPath));
+                    cmd.Parameters.Add(new SqlCeParameter("@MODIFIED", DateTime.Now));
+                    cmd.Parameters.Add(new SqlCeParameter("@OLDTITLE", strOldTitle));
+                    cmd.Parameters.Add(new SqlCeParameter("@OLDPATH", strOldPath ?? ""));
+                    return cmd.ExecuteNonQuery();
+                }
+                catch (SqlCeException err)
+                {
+                    MessageBox.Show(err.Message);
+                    return -1;
+                }
+            }
         }
 
         #endregion

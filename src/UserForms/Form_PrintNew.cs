@@ -95,8 +95,37 @@ namespace CalriTix.UserForms
                 }
             }
 
+            //タイトル・名前欄の文書（指定なしのときはなし）
+            string strNameColumnPath = null;
+            if (comboBoxNameColumn.Text != "指定なし")
+            {
+                strNameColumnPath = ClsDB.GetQNameColumnPath(strKyokaID, comboBoxNameColumn.Text, 1);
+                if (strNameColumnPath == null || !File.Exists(strNameColumnPath))
+                {
+                    MessageBox.Show("名前欄の文書が見つかりません！" + Environment.NewLine + strNameColumnPath);
+                    return;
+                }
+            }
+
             Globals.ThisAddIn.HensuClear();
             Word.Document doc = Form_PrintMenu.MakeDocument("プリント", strTemplatePath);
+            if (strNameColumnPath != null)
+            {
+                //名前欄をプリントの先頭に入れる
+                object objPath = strNameColumnPath;
+                object missing = Type.Missing;
+                Word.Document docName = Globals.ThisAddIn.Application.Documents.Open(ref objPath, ref missing, ref missing, ref missing,
+                    ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
+                    ref missing, ref missing, ref missing, ref missing);
+                //名前欄は書式の前の自分の段落に入れる
+                object start = 0;
+                Word.Range rng = doc.Range(ref start, ref start);
+                rng.Text = "\r";
+                rng.InsertXML(docName.Content.WordOpenXML);
+                object saveChanges = Word.WdSaveOptions.wdDoNotSaveChanges;
+                ((Word._Document)docName).Close(ref saveChanges, ref missing, ref missing);
+                doc.Activate();
+            }
             string strPanelName = Path.GetFileNameWithoutExtension(doc.Name);
 
             //登録時に使うプリントの情報（PrintIDは登録時に採番される）

@@ -125,6 +125,49 @@ namespace CalriTix.Tests
         }
 
         [Fact]
+        public void NewPrintStartsWithTheChosenNameColumnAndAMissingOneStopsIt()
+        {
+            var host = TestEnv.Reset();
+            TestEnv.Sql(Cur, "INSERT INTO names (id, title, path, sort) VALUES (1007, '消えた欄', '{root}/SysavelES/MATH/names/消えた欄.docx', 3)");
+            Func<string, Form_PrintNew> open = name =>
+            {
+                var f = new Form_PrintNew();
+                f.Show();
+                TestEnv.Get<TextBox>(f, "textBoxTitle").Text = "名前欄つきプリント";
+                TreeView tree = TestEnv.Get<TreeView>(f, "treeViewCategory");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                TestEnv.Get<ComboBox>(f, "comboBoxNameColumn").SelectedItem = name;
+                return f;
+            };
+            Form_PrintNew missing = open("消えた欄");
+            Assert.StartsWith("名前欄の文書が見つかりません！", TestEnv.Dialogs(() => TestEnv.Click(missing, "buttonOK")).Single());
+            Assert.Equal(0, host.Application.Documents.Count);
+            missing.Close();
+
+            TestEnv.Click(open("解答"), "buttonOK");
+            Assert.Equal(1, host.Application.Documents.Count);
+            Assert.StartsWith("解答\rプリント", host.Application.ActiveDocument.Content.Text);
+            Assert.Equal("解答", host.AddIn.PrintNameColumnQ);
+        }
+
+        [Fact]
+        public void ANameColumnSavedUnderANewNameReplacesTheOldEntryAndFile()
+        {
+            var host = TestEnv.Reset();
+            var menu = new Form_PrintMenu();
+            menu.Show();
+            TestEnv.Get<ComboBox>(menu, "comboBoxShurui").SelectedIndex = 1;
+            TestEnv.Get<ComboBox>(menu, "comboBoxNames").SelectedIndex = 1;
+            TestEnv.Get<TextBox>(menu, "textBoxNamesTitle").Text = "解答欄";
+            TestEnv.Click(menu, "buttonNames");
+            TestEnv.Dialogs(() => host.Application.ActiveDocument.Save());
+
+            Assert.Equal("1006|解答欄|{root}\\SysavelES\\MATH\\names\\解答欄.docx", TestEnv.Sql(Cur, "SELECT id, title, path FROM names WHERE id > 1000"));
+            Assert.Equal("解答欄", TestEnv.Sql(TestEnv.Es + "/MATH/user01/Repository.sdf", "SELECT title FROM names"));
+            Assert.Equal(new[] { "解答欄.docx" }, Directory.GetFiles(TestEnv.Es + "/MATH/names").Select(Path.GetFileName));
+        }
+
+        [Fact]
         public void TemplateAndNameColumnDocumentsCarryWhatTheirSaveNeeds()
         {
             var host = TestEnv.Reset();
