@@ -17,6 +17,9 @@ namespace CalriTixHost
         [STAThread]
         static void Main(string[] args)
         {
+            // Like Word, the host keeps running when a handler of the add-in's own forms throws; the error goes to the console.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (s, e) => Console.Error.WriteLine(e.Exception);
             var host = new AddInHost();
             try
             {
@@ -69,9 +72,12 @@ namespace CalriTixHost
             textBox.TextChanged += (s, e) =>
             {
                 if (updating || shown == null) return;
-                shown.Content.Text = textBox.Text.Replace("\r\n", "\n").Replace("\n" + SectionMark + "\n", "\f").Replace('\n', '\r');
+                shown.Content.Text = ToDocument(textBox.Text);
                 shownText = shown.Content.Text;
             };
+            // Word's Selection follows the caret, so that the add-in inserts where the user put it.
+            textBox.KeyUp += (s, e) => SelectAtCaret();
+            textBox.MouseUp += (s, e) => SelectAtCaret();
 
             Controls.Add(textBox);
             Controls.Add(paneArea);
@@ -81,6 +87,20 @@ namespace CalriTixHost
             timer.Tick += (s, e) => Sync();
             timer.Start();
             Sync();
+        }
+
+        // The document's characters for the text box's text: its "\r\n" and section-break lines map back.
+        static string ToDocument(string text)
+        {
+            return text.Replace("\r\n", "\n").Replace("\n" + SectionMark + "\n", "\f").Replace('\n', '\r');
+        }
+
+        void SelectAtCaret()
+        {
+            if (shown == null) return;
+            object start = ToDocument(textBox.Text.Substring(0, textBox.SelectionStart)).Length;
+            object end = ToDocument(textBox.Text.Substring(0, textBox.SelectionStart + textBox.SelectionLength)).Length;
+            shown.Range(ref start, ref end).Select();
         }
 
         void BuildRibbon()
@@ -167,7 +187,14 @@ namespace CalriTixHost
                         var frame = new Panel { Dock = DockStyle.Right, Width = pane.Width, BorderStyle = BorderStyle.FixedSingle };
                         pane.Control.Dock = DockStyle.Fill;
                         frame.Controls.Add(pane.Control);
-                        frame.Controls.Add(new Label { Text = pane.Title, Dock = DockStyle.Top });
+                        // Word's × on a task pane hides it; the group's launcher can show it again.
+                        var title = new Panel { Dock = DockStyle.Top, Height = 22 };
+                        var hide = new Button { Text = "×", Dock = DockStyle.Right, Width = 24 };
+                        CustomTaskPane p = pane;
+                        hide.Click += (s, e) => Run(() => p.Visible = false);
+                        title.Controls.Add(new Label { Text = pane.Title, Dock = DockStyle.Fill });
+                        title.Controls.Add(hide);
+                        frame.Controls.Add(title);
                         paneArea.Controls.Add(frame);
                     }
                     paneArea.Width = visible.Sum(p => p.Width);
