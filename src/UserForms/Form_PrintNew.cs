@@ -111,13 +111,12 @@ namespace CalriTix.UserForms
             Word.Document doc = Form_PrintMenu.MakeDocument("プリント", strTemplatePath);
             if (strNameColumnPath != null)
             {
-                //名前欄をプリントの先頭に入れる
+                //名前欄をプリントの先頭の自分の段落（書式の前）に入れる
                 object objPath = strNameColumnPath;
                 object missing = Type.Missing;
                 Word.Document docName = Globals.ThisAddIn.Application.Documents.Open(ref objPath, ref missing, ref missing, ref missing,
                     ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
                     ref missing, ref missing, ref missing, ref missing);
-                //名前欄は書式の前の自分の段落に入れる
                 object start = 0;
                 Word.Range rng = doc.Range(ref start, ref start);
                 rng.Text = "\r";
