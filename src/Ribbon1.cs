@@ -96,6 +96,7 @@ namespace CalriTix
                 {
                     UserForms.Form_Sushiki30 Form30 = new UserForms.Form_Sushiki30();
                     Form30.ShowDialog();
+                    Form30.Dispose();
                 }
             }
             var Form_PrintMenu = new UserForms.Form_PrintMenu();
@@ -151,6 +152,7 @@ namespace CalriTix
                 {
                     UserForms.Form_Sushiki30 Form30 = new UserForms.Form_Sushiki30();
                     Form30.ShowDialog();
+                    Form30.Dispose();
                 }
             }
             var Form_QuestionMenu = new UserForms.Form_QuestionMenu();
@@ -233,6 +235,7 @@ namespace CalriTix
                     fld.Description = "画像フォルダを選択してください。";
                     fld.ShowNewFolderButton = true;
                     ANS = fld.ShowDialog();
+                    fld.Dispose();
                     if (ANS == DialogResult.OK)
                     {
                         Globals.ThisAddIn.ImageFolderPath = fld.SelectedPath;
@@ -375,6 +378,7 @@ namespace CalriTix
             }
             var Form_Users = new UserForms.Form_Users();
             Form_Users.ShowDialog();
+            Form_Users.Dispose();
         }
         #endregion
 

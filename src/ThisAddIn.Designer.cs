@@ -309,7 +309,12 @@ namespace CalriTix
 							}
 						}
 					}
-					catch { }
+					catch
+					{
+						MessageBox.Show("書式の登録に失敗しました！");
+						Cancel = true;
+						return;
+					}
 
 					try
 					{
@@ -332,7 +337,12 @@ namespace CalriTix
 							}
 						}
 					}
-					catch { }
+					catch
+					{
+						MessageBox.Show("タイトル・名前欄の登録に失敗しました！");
+						Cancel = true;
+						return;
+					}
 				}
 			}
 		}

@@ -4,7 +4,7 @@
  * method returns -1 or null instead of throwing. Property values are upserted per question and
  * property type. MakeGridTbl then drops and recreates GridTbl with one nvarchar column per
  * property type and copies every question with its values into it, while UppdateGridTbl deletes
- * one grid row and re-inserts the questions flagged with uppdate = 1. The readers return grid
+ * the grid rows of one question and of those flagged with uppdate = 1 and re-inserts the flagged ones. The readers return grid
  * rows, print sets and print lists as DataTables, with sw choosing between the textbook and the
  * workbook connection, and GetCategoryTag leaves the Tag it finds in an XML tree in the shared
  * strTag field.
@@ -524,6 +524,7 @@ namespace CalriTix.MyClass
                         // value of the third property row, whichever type it belongs to.
                         for (int j = 0; j < num03; j++)
                         {
+                            str03 = "K" + dtb02.Rows[j]["type_id"].ToString();
 
                             if (IsKomokuExistGridtbl(kyokaID, str03))
                             {
@@ -617,7 +618,7 @@ namespace CalriTix.MyClass
         public static int UppdateGridTbl(string kyokaID, string strQuestionID,int sw)
         {
             // Refreshes GridTbl in two phases. First it deletes, inside a transaction, the grid
-            // row whose id is strQuestionID. Then it re-inserts a grid row for every question
+            // rows of strQuestionID and of every question whose uppdate flag is 1. Then it re-inserts a grid row for every question
             // whose uppdate flag is 1 and clears the flag. It returns 0 when done and -1 after
             // showing the first SqlCeException.
             int retInt = 0;
@@ -647,10 +648,10 @@ namespace CalriTix.MyClass
                     try
                     {
 
-                        string sqlstr = "DELETE FROM GridTbl WHERE id = @QID";
+                        string sqlstr = "DELETE FROM GridTbl WHERE id = @QID OR id IN (SELECT id FROM questions WHERE uppdate = 1)";
                         SqlCeCommand objCommand2 = new SqlCeCommand(sqlstr, objConnection6);
                         // A null question id becomes DBNull, and id = NULL matches no row, so
-                        // nothing is deleted.
+                        // only the flagged questions' rows are deleted.
                         objCommand2.Parameters.Add(new SqlCeParameter("@QID", (object)strQuestionID ?? DBNull.Value));
 
                         objCommand2.ExecuteNonQuery();
@@ -802,6 +803,7 @@ namespace CalriTix.MyClass
 
                         for (int j = 0; j < num03; j++)
                         {
+                            str03 = "K" + dtb02.Rows[j]["type_id"].ToString();
 
                             if (IsKomokuExistGridtbl(kyokaID, str03))
                             {
@@ -868,13 +870,13 @@ namespace CalriTix.MyClass
                             {
                                 objConnectionKyoka.Open();
 
-                                // Sets uppdate to NULL on the question whose id is strQuestionID,
+                                // Sets uppdate to NULL on the question just written (qid),
                                 // which removes that question from the uppdate = 1 selection on
                                 // later calls.
                                 sql2 = "UPDATE questions SET uppdate = Null WHERE id = @QID";
 
                                 SqlCeCommand objCommand5 = new SqlCeCommand(sql2, objConnectionKyoka);
-                                objCommand5.Parameters.Add(new SqlCeParameter("@QID", (object)strQuestionID ?? DBNull.Value));
+                                objCommand5.Parameters.Add(new SqlCeParameter("@QID", qid));
                                 objCommand5.ExecuteNonQuery();
 
                             }

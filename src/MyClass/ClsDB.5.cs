@@ -306,9 +306,9 @@ namespace CalriTix.MyClass
             //Gritblテーブルにレコードがない場合 テーブル作成のため
             if (dt != null && dt.Rows.Count == 0)
             {
-                // With no rows under 10100, the answer is true for any name, so AddGridTbl then
-                // lists every K column of the question in its INSERT.
-                return true;
+                // With no rows under 10100 the table's columns are still read, so only a column
+                // GridTbl has is listed in the INSERT.
+                return dt.Columns.Contains(komokuMei);
             }
             if (dt != null && dt.Rows.Count > 0)
             {

@@ -795,8 +795,9 @@ namespace CalriTix.MyClass
                         objdTable1.AcceptChanges();
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                 }
                 catch (SqlCeException ex)
@@ -853,8 +854,9 @@ namespace CalriTix.MyClass
                         objdTable1.AcceptChanges();
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
 
 
@@ -912,8 +914,9 @@ namespace CalriTix.MyClass
                         objdTable1.AcceptChanges();
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
 
 
@@ -971,8 +974,9 @@ namespace CalriTix.MyClass
                         objdTable1.AcceptChanges();
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
 
 

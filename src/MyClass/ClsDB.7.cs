@@ -73,15 +73,15 @@ namespace CalriTix.MyClass
                         dtblCr.Rows.Add(dr1);
                         ii = ii + 1;
                     }
-                    // Any exception from Update is caught and dropped here; the message box below
-                    // shows only SqlCeExceptions raised while opening or filling.
+                    // Any exception from Update is shown here; the message box below shows the
+                    // SqlCeExceptions raised while opening or filling.
                     try
                     {
                         SqlCeCommandBuilder sbd2 = new SqlCeCommandBuilder(sda1);
                         sda1.Update(dst1, "Text");
                         dtblCr.AcceptChanges();
                     }
-                    catch { }
+                    catch (Exception e2) { MessageBox.Show(e2.Message); }
                 }
                 catch (SqlCeException e1)
                 {
@@ -936,7 +936,7 @@ namespace CalriTix.MyClass
                 {
                     Directory.CreateDirectory(stDestPath);
                     //  入力」フォルダの属性情報を出力フォルダにも付加する。
-                    File.SetAttributes(stDestPath, File.GetAttributes(stSourcePath) ^ FileAttributes.ReadOnly);
+                    File.SetAttributes(stDestPath, File.GetAttributes(stSourcePath) & ~FileAttributes.ReadOnly);
                     // A newly created folder is empty, so its files are always copied even if the
                     // caller passed false.
                     bOverwrite = true;

@@ -237,7 +237,7 @@ namespace CalriTix.MyClass
                             strKubun = (strKyokaID == "MATH") ? "Ans" : "Col";
                             break;
                         case 3:
-                            strKubun = "Ans";
+                            strKubun = (strKyokaID == "MATH") ? "XXX" : "Ans";
                             break;
                         default:
                             strKubun = "XXX";

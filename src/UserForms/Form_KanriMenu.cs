@@ -251,7 +251,7 @@ namespace CalriTix.UserForms
             {
                 ClsXml cxml = new ClsXml(strPath);
                 treeView1.Nodes.Add(cxml.TNode);
-                MakeFolder(treeView1.Nodes[0], strMastePath);
+                MakeFolder(cxml.TNode, strMastePath);
             }
             catch (Exception ex)
             {
@@ -348,6 +348,11 @@ namespace CalriTix.UserForms
                 for (i = 0; i < n; i++)
                 {
                     string[] fieldss = (string[]) al[i];
+                    // 教科が変わるときは、それまでの教科の一覧テーブルを作る
+                    if (gKamoku != "" && gKamoku.Substring(0, 1) != fieldss[0] && ClsDB.AddGridTbl(gKamoku) != 0)
+                    {
+                        MessageBox.Show("DB構築時にエラーが発生しました！");
+                    }
                     if (fieldss[0] == "M")
                     {
                         gKamoku = "MATH";
@@ -461,6 +466,7 @@ namespace CalriTix.UserForms
             if (retn != 0)
             {
                 MessageBox.Show("問題　" + pathFile + "　でDB登録エラーが発生しました！");
+                docMon.Close(ref obj2, ref missing, ref missing);
                 return -1;
             }
 
@@ -623,6 +629,7 @@ namespace CalriTix.UserForms
 
                             imgs = TranslateBitmap(fixedPage);
                             imgs.Save(path + "\\" + idname + "-" + j.ToString() + ".png");
+                            imgs.Dispose();
                         }
                     }
                 }
@@ -768,6 +775,11 @@ namespace CalriTix.UserForms
             {
                 //エラーメッセージを表示
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                //開いたファイルを閉じる
+                parser.Close();
             }
 
             this.BringToFront();
@@ -941,6 +953,7 @@ namespace CalriTix.UserForms
                     if (listRetn != 0)
                     {
                         MessageBox.Show(questionfile + "　でプリントリスト登録エラーが発生しました！");
+                        retn = -1;
                         break;
                     }
                 }
@@ -949,6 +962,10 @@ namespace CalriTix.UserForms
             {
                 MessageBox.Show(ex.Message);
                 retn = -1;
+            }
+            finally
+            {
+                parser.Close();
             }
             return retn;
         }
@@ -1006,13 +1023,14 @@ namespace CalriTix.UserForms
 
                             imgs = TranslateBitmap(fixedPage);
                             imgs.Save(path + "\\" + idname + "-" + j.ToString() + ".png");
+                            imgs.Dispose();
                         }
                     }
                 }
             }
             catch
             {
-
+                MessageBox.Show(filename + " プレビュー作成エラー！");
             }
             finally
             {
@@ -1128,6 +1146,11 @@ namespace CalriTix.UserForms
             {
                 //エラーメッセージを表示
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                //開いたファイルを閉じる
+                parser.Close();
             }
 
             this.BringToFront();

@@ -961,7 +961,7 @@ namespace CalriTix.UserForms
         {
 
 
-            if (dataGridView1.CurrentRow == null)
+            if (dataGridView1.CurrentRow == null && dataGridView1.RowCount > 0)
             {
                 dataGridView1.CurrentCell = dataGridView1[1, 0];
             }
@@ -1015,6 +1015,7 @@ namespace CalriTix.UserForms
                 File.Copy(handles, fTemp, true);
 
                 pictureBox1.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(fTemp)));
+                File.Delete(fTemp);
 
             }//try
 

@@ -1097,7 +1097,7 @@ namespace CalriTix.UserForms
                         // remains and the blank image is shown.
                         int n1 = dataGridView1.RowCount;
 
-                        dataGridView1.Rows.RemoveAt(dataGridView1.CurrentRow.Index);
+                        dataGridView1.Rows.RemoveAt(n);
                         if (n1 > 1)
                         {
                             int n2 = dataGridView1.CurrentRow.Index;

@@ -758,7 +758,7 @@ namespace CalriTix.UserForms
             }
             else if (strs.Contains(","))
             {
-                wstr = strs.Split(',');
+                wstr = strs.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var i1 in wstr)
                 {
                     if (wSql != "")

@@ -209,7 +209,7 @@ namespace CalriTix.UserForms
                 comboBoxUser.Items.Remove(userName);
                 comboBoxUser.SelectedIndex = 0;
 
-                string tempSelectedUserID = "";
+                string tempSelectedUserID = Globals.ThisAddIn.UserID;
 
                 //削除した使用者が現在の使用者である場合、一番先頭の使用者に変更する
                 if (Globals.ThisAddIn.UserID == userID)
@@ -231,8 +231,9 @@ namespace CalriTix.UserForms
                 string txtSettingFile = userID + ".txt";
                 //残すユーザのパス（削除したユーザが使用していたらここを変える）
                 string txtSettingFileRemain = tempSelectedUserID + ".txt";
-                //残すユーザの設定を取得する
+                //残すユーザの設定を取得して、settings.txtにも書く
                 ClsDB.GetSettei(txtSettingFileRemain);
+                ClsDB.SetSettei("settings.txt");
 
                 //削除する使用者フォルダを取得
                 string sysavelDBFolder = ClsDB.GetSysavelRoot();
@@ -316,6 +317,12 @@ namespace CalriTix.UserForms
             if (this.textBoxId.Text.Length > 10)
             {
                 MessageBox.Show("使用者IDは英数字10文字までです！");
+                this.textBoxId.Focus();
+                return;
+            }
+            if (Globals.ThisAddIn.UsersDic.ContainsKey(this.textBoxId.Text))
+            {
+                MessageBox.Show("この使用者IDは既に登録されています！");
                 this.textBoxId.Focus();
                 return;
             }
@@ -462,7 +469,7 @@ namespace CalriTix.UserForms
                 {
                     System.IO.Directory.CreateDirectory(stDestPath);
                     System.IO.File.SetAttributes(stDestPath,
-                    System.IO.File.GetAttributes(stSourcePath) ^ System.IO.FileAttributes.ReadOnly);
+                    System.IO.File.GetAttributes(stSourcePath) & ~System.IO.FileAttributes.ReadOnly);
                     bOverwrite = true;
                 }
 

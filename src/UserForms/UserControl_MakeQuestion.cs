@@ -422,7 +422,7 @@ namespace CalriTix.UserForms
                     Globals.ThisAddIn.Application.Selection.HomeKey(ref wdStoryParam, ref moveParam);
                     break;
 
-                case "解答･解説":
+                case "解答":
                     Globals.ThisAddIn.Application.ActiveWindow.Split = false;
                     wdStoryParam = Word.WdUnits.wdStory;
                     Globals.ThisAddIn.Application.Selection.HomeKey(ref wdStoryParam, ref moveParam);
@@ -431,7 +431,7 @@ namespace CalriTix.UserForms
 
                     break;
 
-                case "問題／解答･解説":
+                case "問題/解答":
                     Globals.ThisAddIn.Application.ActiveWindow.Selection.GoToPrevious(Word.WdGoToItem.wdGoToSection);
                     Globals.ThisAddIn.Application.ActiveWindow.Split = true;
                     Globals.ThisAddIn.Application.ActiveWindow.Selection.GoToNext(Word.WdGoToItem.wdGoToSection);

@@ -225,19 +225,28 @@ namespace CalriTix.UserForms
             // The flag is set before each SaveAs and set back after them, so a later Ctrl+S saves again.
             Globals.ThisAddIn.DocumentSave_F = true;
             object missing = System.Reflection.Missing.Value;
-            ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref saveName, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
-            // The second SaveAs uses the document's own name in the temp folder, so the active
-            // document ends up bound to that file rather than to the <ID>.docx copy.
-            string text9 = text7 + "\\" + path;
-            object text10 = text9;
-            Globals.ThisAddIn.DocumentSave_F = true;
-            ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref text10, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+            // A failed SaveAs skips the sections and puts the moved files back.
+            try
+            {
+                ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref saveName, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+                // The second SaveAs uses the document's own name in the temp folder, so the active
+                // document ends up bound to that file rather than to the <ID>.docx copy.
+                string text9 = text7 + "\\" + path;
+                object text10 = text9;
+                Globals.ThisAddIn.DocumentSave_F = true;
+                ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref text10, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                retcode = -1;
+            }
             Globals.ThisAddIn.DocumentSave_F = false;
             Microsoft.Office.Interop.Word.Document activeDocument = Globals.ThisAddIn.Application.ActiveDocument;
             int numSection;
             // Word sections are 1-based. A failure in one section does not stop the loop, so later
             // sections are still written.
-            for (numSection = 1; numSection <= activeDocument.Sections.Count; numSection++)
+            for (numSection = 1; retcode == 0 && numSection <= activeDocument.Sections.Count; numSection++)
             {
                 string wordOpenXML;
                 try
@@ -246,7 +255,7 @@ namespace CalriTix.UserForms
                     int num = numSection;
                     string address;
                     // Non-MATH subjects map sections 1, 2 and 3 to Que, Col and Ans. MATH maps 1
-                    // and 2 to Que and Ans. Any further section gets XXX.
+                    // and 2 to Que and Ans, and its third section gets XXX as any further one.
                     switch (num)
                     {
                         case 1:
@@ -263,7 +272,7 @@ namespace CalriTix.UserForms
                             }
                             break;
                         case 3:
-                            address = "Ans";
+                            address = (this.strKyokaID == "MATH") ? "XXX" : "Ans";
                             break;
                         default:
                             address = "XXX";

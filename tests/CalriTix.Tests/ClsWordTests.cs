@@ -114,6 +114,21 @@ namespace CalriTix.Tests
             Assert.Equal("1", TestEnv.Sql(Cur, "SELECT Count(*) FROM GridTbl WHERE id = 200001"));
         }
 
+        // Each save writes the grid row of every question flagged uppdate = 1 once, from the
+        // properties GridTbl has a column for (1009 has none).
+        [Fact]
+        public void SavesRewriteTheGridRowOfEachFlaggedQuestionOnce()
+        {
+            TestEnv.Sql(Cur, "INSERT INTO questions (id, title, uppdate) VALUES (100005, '残った問題', 1); INSERT INTO GridTbl (id, title) VALUES (100005, '残った問題')");
+            Word.Document doc = NewDoc("問題", "2+2はいくつですか。\f答えは4です。");
+            NewQuestionPane(doc, "たしざんテスト").GetFlowPanel().Controls.Add(new TextBox { Tag = "1009", Text = "列のない項目" });
+            TestEnv.Dialogs(() => Assert.Equal(0, ClsWord.SaveQuestion(Panel(doc))));
+            TestEnv.Dialogs(() => Assert.Equal(0, ClsWord.SaveQuestion(Panel(doc))), DialogResult.Yes);
+            Assert.Equal("100005|1|残った問題 200001|1|たしざんテスト", TestEnv.Sql(Cur, "SELECT id, COUNT(*), title FROM GridTbl GROUP BY id").Replace("\n", " "));
+            Assert.Equal("小1", TestEnv.Sql(Cur, "SELECT K1030 FROM GridTbl WHERE id = 200001"));
+            Assert.Equal("0", TestEnv.Sql(Cur, "SELECT COUNT(*) FROM questions WHERE uppdate = 1"));
+        }
+
         [Fact]
         public void AFailedOverwriteFromTheDbSaveButtonPutsBackTheDatabaseAndTheFiles()
         {

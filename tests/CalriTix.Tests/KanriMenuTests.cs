@@ -35,13 +35,15 @@ namespace CalriTix.Tests
         public void QuestionCsvImportOfPropertiesOnlyNeedsNoWordFile()
         {
             TestEnv.Reset();
-            Csv(In("q.csv"), Q1);
+            Csv(In("q.csv"), Q1, "S" + Q1.Substring(1));
             var f = new Form_KanriMenu();
             TestEnv.Get<CheckBox>(f, "checkBoxPonly").Checked = true;
             var msgs = TestEnv.Dialogs(() => TestEnv.Click(f, "button_CSV"), Pick(In("q.csv")));
-            Assert.Equal("1 件登録完了しました！", msgs.Last());
+            Assert.Equal("2 件登録完了しました！", msgs.Last());
             Assert.Equal("100001|12", TestEnv.Sql(Db, "SELECT q.id, COUNT(*) FROM questions q JOIN property_values v ON v.question_id = q.id"));
+            // each 教科's GridTbl, not only the last row's
             Assert.Equal("100001|012", TestEnv.Sql(Db, "SELECT id, K1007 FROM GridTbl"));
+            Assert.Equal("100001|012", TestEnv.Sql(TestEnv.Es + "/SCIENCE/Repository.sdf", "SELECT id, K1007 FROM GridTbl"));
             Assert.False(Directory.Exists(QDir) && Directory.GetFiles(QDir).Length > 0);
         }
 
@@ -73,14 +75,21 @@ namespace CalriTix.Tests
         }
 
         [Fact]
-        public void MakeFolderFromXmlMakesOneFolderPerNode()
+        public void MakeFolderFromXmlMakesOneFolderPerNodeOfEachFile()
         {
             TestEnv.Reset();
             string dest = In("folders");
             Directory.CreateDirectory(dest);
-            TestEnv.Dialogs(() => TestEnv.Click(new Form_KanriMenu(), "button_MakeFolderFromXML"), Pick(TestEnv.Es + "/MATH/question_category.xml"), Pick(dest));
+            var f = new Form_KanriMenu();
+            TestEnv.Dialogs(() => TestEnv.Click(f, "button_MakeFolderFromXML"), Pick(TestEnv.Es + "/MATH/question_category.xml"), Pick(dest));
             Assert.True(Directory.Exists(dest + "/カテゴリ/小1/たしざん/たしざん(2)"));
             Assert.Equal(10, Directory.GetDirectories(dest, "*", SearchOption.AllDirectories).Length);
+
+            // a second XML makes its own folders
+            string dest2 = In("folders2");
+            Directory.CreateDirectory(dest2);
+            TestEnv.Dialogs(() => TestEnv.Click(f, "button_MakeFolderFromXML"), Pick(TestEnv.Es + "/MATH/print_category.xml"), Pick(dest2));
+            Assert.Equal(4, Directory.GetDirectories(dest2, "*", SearchOption.AllDirectories).Length);
         }
 
         // DBクリア empties the current 教科's provided Repository.sdf only.

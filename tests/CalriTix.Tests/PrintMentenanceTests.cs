@@ -89,7 +89,7 @@ namespace CalriTix.Tests
         {
             TestEnv.Reset();
             TestEnv.Sql(Current, "INSERT INTO questions (id, title, my_flg) VALUES (100001, '問題1', '収録データ'), (200001, '自分の問題', 'マイデータ');"
-                + "INSERT INTO property_values (question_id, type_id, value) VALUES (100001, 1005, 'ワーク'), (100001, 1030, '小1'), (200001, 1030, '小2');"
+                + "INSERT INTO property_values (question_id, type_id, value) VALUES (100001, 1005, 'ワーク'), (100001, 1030, '小1'), (100001, 1009, '列のない項目'), (200001, 1030, '小2');"
                 + "INSERT INTO GridTbl (id, title) VALUES (999999, '古い行');");
             var form = new Form_PropatyMnt();
             form.Show();

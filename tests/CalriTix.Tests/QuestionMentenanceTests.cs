@@ -64,6 +64,8 @@ namespace CalriTix.Tests
             // switching 教科 reloads
             C<ComboBox>(f, "comboBox_DataSelect").SelectedValue = "SCIENCE";
             Assert.Equal("", Ids(f));
+            C<Button>(f, "buttonPreview").PerformClick();
+            Assert.Equal("問題画像表示", C<Button>(f, "buttonPreview").Text);
             Assert.Equal("SCIENCE", TestEnv.AddIn.CurrentKyokaID);
             C<ComboBox>(f, "comboBox_DataSelect").SelectedValue = "MATH";
             Assert.Equal("100001,100002", Ids(f));

@@ -78,6 +78,13 @@ namespace CalriTix.Tests
             Tagged<RadioButton>(uc, "1031").Checked = true;
             Tagged<CheckBox>(uc, "1032").Checked = true;
             Assert.Empty(TestEnv.Dialogs(() => Assert.Equal(0, uc.NyuryokuCheck())));
+
+            // 表示: 解答 goes to the answer section, 問題/解答 splits the window
+            ComboBox style = TestEnv.Get<ComboBox>(uc, "comboBox_Style");
+            style.SelectedIndex = 1;
+            Assert.Equal(doc.Sections[2].Range.Start, host.Application.Selection.Start);
+            style.SelectedIndex = 2;
+            Assert.True(host.Application.ActiveWindow.Split);
         }
 
         [Fact]
@@ -138,6 +145,18 @@ namespace CalriTix.Tests
             doc.Sections[1].Range.Text = "二度目の問題文\f";
             Assert.Contains("データベースに保存しますか？", TestEnv.Dialogs(() => doc.Save(), DialogResult.Yes));
             Assert.Contains("二度目の問題文", File.ReadAllText(MyQ + "/200001-Que.xml"));
+
+            // a third section (MATH has two) leaves the answer's XML as it is
+            doc.Content.Text = "三度目の問題文\f元の解答です\f三つ目の節です\r";
+            TestEnv.Dialogs(() => doc.Save(), DialogResult.Yes);
+            Assert.Contains("元の解答です", File.ReadAllText(MyQ + "/200001-Ans.xml"));
+
+            // a save whose Word copy cannot be written (a folder in its place) puts the question's files back
+            File.Delete(TestEnv.Es + "/TEMP/200001.docx");
+            Directory.CreateDirectory(TestEnv.Es + "/TEMP/200001.docx");
+            doc.Sections[1].Range.Text = "保存できない問題文\f";
+            Assert.Contains("問題の保存に失敗しました！", TestEnv.Dialogs(() => doc.Save(), DialogResult.Yes));
+            Assert.Contains("三度目の問題文", File.ReadAllText(MyQ + "/200001-Que.xml"));
         }
 
         [Fact]

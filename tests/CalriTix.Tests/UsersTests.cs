@@ -115,6 +115,7 @@ namespace CalriTix.Tests
             Assert.Equal(new[] { "user01" }, a.UsersDic.Keys);
             Assert.Equal("user01", a.UserID);
             Assert.Equal(new[] { "user01|山田太郎" }, Text("Users.txt"));
+            Assert.Contains("UserPath＝/srv/CalriTix/User", Text("settings.txt"));
             Assert.False(File.Exists(TestEnv.Es + "/user02.txt"));
             Assert.Equal("自作", Current());
 
@@ -123,7 +124,7 @@ namespace CalriTix.Tests
         }
 
         [Fact]
-        public void AddRefusesAnEmptyIdALongIdAndAMissingFolder()
+        public void AddRefusesAnEmptyIdALongIdATakenIdAndAMissingFolder()
         {
             TestEnv.Reset();
             Func<string[]> files = () => Directory.GetFileSystemEntries("/srv/CalriTix", "*", SearchOption.AllDirectories)
@@ -134,9 +135,10 @@ namespace CalriTix.Tests
             {
                 Add(f, "", "/srv/CalriTix");
                 Add(f, "abcdefghijk", "/srv/CalriTix");
+                Add(f, "user01", "/srv/CalriTix");
                 Add(f, "user02", "/srv/CalriTix/nowhere");
             });
-            Assert.Equal(new[] { "使用者IDを入力してください！", "使用者IDは英数字10文字までです！", "データ保存フォルダが存在しません！" }, shown);
+            Assert.Equal(new[] { "使用者IDを入力してください！", "使用者IDは英数字10文字までです！", "この使用者IDは既に登録されています！", "データ保存フォルダが存在しません！" }, shown);
             Assert.Equal(before, files());
             Assert.Equal(users, Text("Users.txt"));
             Assert.Equal(settings, Text("settings.txt"));
