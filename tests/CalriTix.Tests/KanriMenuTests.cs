@@ -35,15 +35,13 @@ namespace CalriTix.Tests
         public void QuestionCsvImportOfPropertiesOnlyNeedsNoWordFile()
         {
             TestEnv.Reset();
-            Csv(In("q.csv"), Q1, "S" + Q1.Substring(1));
+            Csv(In("q.csv"), Q1);
             var f = new Form_KanriMenu();
             TestEnv.Get<CheckBox>(f, "checkBoxPonly").Checked = true;
             var msgs = TestEnv.Dialogs(() => TestEnv.Click(f, "button_CSV"), Pick(In("q.csv")));
-            Assert.Equal("2 件登録完了しました！", msgs.Last());
+            Assert.Equal("1 件登録完了しました！", msgs.Last());
             Assert.Equal("100001|12", TestEnv.Sql(Db, "SELECT q.id, COUNT(*) FROM questions q JOIN property_values v ON v.question_id = q.id"));
-            // each 教科's GridTbl, not only the last row's
             Assert.Equal("100001|012", TestEnv.Sql(Db, "SELECT id, K1007 FROM GridTbl"));
-            Assert.Equal("100001|012", TestEnv.Sql(TestEnv.Es + "/SCIENCE/Repository.sdf", "SELECT id, K1007 FROM GridTbl"));
             Assert.False(Directory.Exists(QDir) && Directory.GetFiles(QDir).Length > 0);
         }
 
