@@ -110,31 +110,31 @@ namespace CalriTix.UserForms
 
             for (int numSection = 1; numSection <= doc.Sections.Count; numSection++)
             {
-                string address;
+                string strKubun;
                 switch (numSection)
                 {
                     case 1:
-                        address = "Que";
+                        strKubun = "Que";
                         break;
                     case 2:
                         if (strKyokaID == "MATH")
                         {
-                            address = "Ans";
+                            strKubun = "Ans";
                         }
                         else
                         {
-                            address = "Col";
+                            strKubun = "Col";
                         }
                         break;
                     case 3:
-                        address = "Ans";
+                        strKubun = "Ans";
                         break;
                     default:
-                        address = "XXX";
+                        strKubun = "XXX";
                         break;
                 }
 
-                string strXml = strFolder + @"\" + strID + "-" + address + ".xml";
+                string strXml = strFolder + @"\" + strID + "-" + strKubun + ".xml";
                 if (File.Exists(strXml))
                 {
                     StreamReader sr = new StreamReader(strXml);

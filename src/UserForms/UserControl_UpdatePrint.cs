@@ -43,8 +43,8 @@ namespace CalriTix.UserForms
         //データベースに保存（プリントIDはそのまま）
         private void buttonSave_Click(object sender, EventArgs e)
         {
-            string text = "データベースに保存しますか？";
-            DialogResult result = MessageBox.Show(text, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            string strmsg = "データベースに保存しますか？";
+            DialogResult result = MessageBox.Show(strmsg, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.No)
                 return;
 

@@ -153,8 +153,8 @@ namespace CalriTix.UserForms
 
         private void buttonSave_Click(object sender, EventArgs e)
         {
-            string text = "データベースに保存しますか？";
-            DialogResult result = MessageBox.Show(text, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            string strmsg = "データベースに保存しますか？";
+            DialogResult result = MessageBox.Show(strmsg, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.No)
                 return;
             Cursor.Current = Cursors.WaitCursor;
@@ -164,23 +164,23 @@ namespace CalriTix.UserForms
             // method run.
             Globals.ThisAddIn.OverWrite_F = false;
             int retcode = 0;
-            string text2 = this.textBoxID.Text;
+            string strID = this.textBoxID.Text;
             try
             {
                 string pathNameNew = ClsDB.GetPathNameNew(this.strKyokaID, "question", true);
-                string text3 = ClsDB.GetSaveFolder(text2);
-                text3 = pathNameNew + "\\" + text3;
-                string identityReference = Environment.UserDomainName + "\\" + Environment.UserName;
+                string strFolder = ClsDB.GetSaveFolder(strID);
+                strFolder = pathNameNew + "\\" + strFolder;
+                string strCurrentUser = Environment.UserDomainName + "\\" + Environment.UserName;
                 // BACK is emptied first so it holds only this save's backup. Each file gets full
                 // control for the current Windows user before deletion, so restricted files can
                 // still be removed. Failures are ignored per file.
-                string text4 = ClsDB.GetSettings("TempFolder") + "\\BACK";
-                foreach (string text5 in System.IO.Directory.GetFiles(text4))
+                string strBack = ClsDB.GetSettings("TempFolder") + "\\BACK";
+                foreach (string s in System.IO.Directory.GetFiles(strBack))
                 {
                     try
                     {
-                        ClsDB.AddFileSecurity(text5, identityReference, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
-                        System.IO.File.Delete(text5);
+                        ClsDB.AddFileSecurity(s, strCurrentUser, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                        System.IO.File.Delete(s);
                     }
                     catch
                     {
@@ -189,15 +189,15 @@ namespace CalriTix.UserForms
                 // For ID Q001 the pattern matches files such as "Q001-Que.xml" and
                 // "Q001-Que-1.png". Each is copied to BACK and then deleted, so the folder starts
                 // empty for this question.
-                foreach (string text5 in System.IO.Directory.GetFiles(text3 + "\\", text2 + "-*"))
+                foreach (string s in System.IO.Directory.GetFiles(strFolder + "\\", strID + "-*"))
                 {
                     try
                     {
-                        string fileName = System.IO.Path.GetFileName(text5);
-                        string destFileName = text4 + "\\" + fileName;
-                        System.IO.File.Copy(text5, destFileName, true);
-                        ClsDB.AddFileSecurity(text5, identityReference, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
-                        System.IO.File.Delete(text5);
+                        string fileName = System.IO.Path.GetFileName(s);
+                        string destFileName = strBack + "\\" + fileName;
+                        System.IO.File.Copy(s, destFileName, true);
+                        ClsDB.AddFileSecurity(s, strCurrentUser, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                        System.IO.File.Delete(s);
                     }
                     catch
                     {
@@ -208,20 +208,20 @@ namespace CalriTix.UserForms
             {
             }
             Globals.ThisAddIn.OverWrite_F = true;
-            Globals.ThisAddIn.OverWrite_ID = text2;
-            string path = Globals.ThisAddIn.Application.ActiveDocument.Name;
+            Globals.ThisAddIn.OverWrite_ID = strID;
+            string strDocName = Globals.ThisAddIn.Application.ActiveDocument.Name;
             string pathNameNew2 = ClsDB.GetPathNameNew(this.strKyokaID, "question", true);
-            string text6 = ClsDB.GetSaveFolder(text2);
-            text6 = pathNameNew2 + "\\" + text6;
-            if (!System.IO.Directory.Exists(text6))
+            string strSaveFolder = ClsDB.GetSaveFolder(strID);
+            strSaveFolder = pathNameNew2 + "\\" + strSaveFolder;
+            if (!System.IO.Directory.Exists(strSaveFolder))
             {
-                System.IO.Directory.CreateDirectory(text6);
+                System.IO.Directory.CreateDirectory(strSaveFolder);
             }
-            string text7 = ClsDB.GetSettings("TempFolder");
+            string strTempFolder = ClsDB.GetSettings("TempFolder");
             // This temp copy, for example TempFolder\Q001.docx, is the source for every section's
             // preview.
-            string text8 = text7 + "\\" + text2 + ".docx";
-            object saveName = text8;
+            string strDocx = strTempFolder + "\\" + strID + ".docx";
+            object saveName = strDocx;
             // The flag is set before each SaveAs and set back after them, so a later Ctrl+S saves again.
             Globals.ThisAddIn.DocumentSave_F = true;
             object missing = System.Reflection.Missing.Value;
@@ -231,10 +231,9 @@ namespace CalriTix.UserForms
                 ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref saveName, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
                 // The second SaveAs uses the document's own name in the temp folder, so the active
                 // document ends up bound to that file rather than to the <ID>.docx copy.
-                string text9 = text7 + "\\" + path;
-                object text10 = text9;
+                object saveName2 = strTempFolder + "\\" + strDocName;
                 Globals.ThisAddIn.DocumentSave_F = true;
-                ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref text10, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+                ((Microsoft.Office.Interop.Word._Document)Globals.ThisAddIn.Application.ActiveDocument).SaveAs(ref saveName2, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
             }
             catch (Exception ex)
             {
@@ -252,56 +251,53 @@ namespace CalriTix.UserForms
                 try
                 {
                     wordOpenXML = activeDocument.Sections[numSection].Range.WordOpenXML;
-                    int num = numSection;
-                    string address;
+                    string strKubun;
                     // Non-MATH subjects map sections 1, 2 and 3 to Que, Col and Ans. MATH maps 1
                     // and 2 to Que and Ans, and its third section gets XXX as any further one.
-                    switch (num)
+                    switch (numSection)
                     {
                         case 1:
-                            address = "Que";
+                            strKubun = "Que";
                             break;
                         case 2:
                             if (this.strKyokaID == "MATH")
                             {
-                                address = "Ans";
+                                strKubun = "Ans";
                             }
                             else
                             {
-                                address = "Col";
+                                strKubun = "Col";
                             }
                             break;
                         case 3:
-                            address = (this.strKyokaID == "MATH") ? "XXX" : "Ans";
+                            strKubun = (this.strKyokaID == "MATH") ? "XXX" : "Ans";
                             break;
                         default:
-                            address = "XXX";
+                            strKubun = "XXX";
                             break;
                     }
-                    string text11 = text6;
-                    string text12 = text11;
-                    text11 = string.Concat(new string[] { text12, "\\", text2, "-", address, ".xml" });
+                    string strXmlFile = strSaveFolder + "\\" + strID + "-" + strKubun + ".xml";
                     // XML is written only when the section text is longer than 5 characters. A
                     // near-empty section therefore writes no file, and because its old file was
                     // moved to BACK, it is left with none.
                     if (activeDocument.Sections[numSection].Range.Text.Length > 5)
                     {
-                        System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(text11, false);
+                        System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(strXmlFile, false);
                         streamWriter.Write(wordOpenXML);
                         streamWriter.Close();
                     }
-                    string identityReference3 = Environment.UserDomainName + "\\" + Environment.UserName;
-                    string text13 = text2 + "-" + address;
+                    string strCurrentUser = Environment.UserDomainName + "\\" + Environment.UserName;
+                    string strIdName = strID + "-" + strKubun;
                     try
                     {
                         // Old previews for this section, such as "Q001-Que-*.png", are deleted
                         // before new ones are made. The outer catch also covers GetFiles throwing.
-                        foreach (string text14 in System.IO.Directory.GetFiles(text6 + "\\", text13 + "-*.png"))
+                        foreach (string s in System.IO.Directory.GetFiles(strSaveFolder + "\\", strIdName + "-*.png"))
                         {
                             try
                             {
-                                ClsDB.AddFileSecurity(text14, identityReference3, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
-                                System.IO.File.Delete(text14);
+                                ClsDB.AddFileSecurity(s, strCurrentUser, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                                System.IO.File.Delete(s);
                             }
                             catch
                             {
@@ -313,7 +309,7 @@ namespace CalriTix.UserForms
                     }
                     // Previews are rendered from the temp <ID>.docx copy, not the live document,
                     // with the section number selecting which part to render.
-                    ClsWord.CreateQuestionPreview(text8, text6, text13, this.strKyokaID, numSection);
+                    ClsWord.CreateQuestionPreview(strDocx, strSaveFolder, strIdName, this.strKyokaID, numSection);
                 }
                 catch (Exception ex)
                 {
@@ -327,7 +323,7 @@ namespace CalriTix.UserForms
                 // Marking the document saved stops Word from prompting about the temp-folder copy
                 // when it is later closed.
                 Globals.ThisAddIn.Application.ActiveDocument.Saved = true;
-                string text15 = "";
+                string strMess = "";
                 // When Sushiki30_F is set, a dedicated dialog replaces the plain message and the
                 // flag is cleared, so the next save shows the plain message.
                 if (Globals.ThisAddIn.Sushiki30_F)
@@ -337,8 +333,8 @@ namespace CalriTix.UserForms
                     Globals.ThisAddIn.Sushiki30_F = false;
                     return;
                 }
-                text15 = "問題をデータベースに保存しました！";
-                MessageBox.Show(text15);
+                strMess = "問題をデータベースに保存しました！";
+                MessageBox.Show(strMess);
                 return;
             }
             else
@@ -354,19 +350,18 @@ namespace CalriTix.UserForms
                 {
                     try
                     {
-                        string overWrite_ID = Globals.ThisAddIn.OverWrite_ID;
-                        string pathNameNew3 = ClsDB.GetPathNameNew(this.strKyokaID, "question", true);
-                        string text16 = ClsDB.GetSaveFolder(overWrite_ID);
-                        text16 = pathNameNew3 + "\\" + text16;
-                        string identityReference2 = Environment.UserDomainName + "\\" + Environment.UserName;
-                        string text17 = ClsDB.GetSettings("TempFolder") + "\\BACK";
-                        foreach (string text18 in System.IO.Directory.GetFiles(text17 + "\\", overWrite_ID + "-*"))
+                        string strFileNO = Globals.ThisAddIn.OverWrite_ID;
+                        string strPath = ClsDB.GetPathNameNew(this.strKyokaID, "question", true);
+                        string strTargetFolder = ClsDB.GetSaveFolder(strFileNO);
+                        strTargetFolder = strPath + "\\" + strTargetFolder;
+                        string strSourceFolder = ClsDB.GetSettings("TempFolder") + "\\BACK";
+                        foreach (string s in System.IO.Directory.GetFiles(strSourceFolder + "\\", strFileNO + "-*"))
                         {
                             try
                             {
-                                string fileName2 = System.IO.Path.GetFileName(text18);
-                                string destFileName2 = text16 + "\\" + fileName2;
-                                System.IO.File.Copy(text18, destFileName2, true);
+                                string strFileName = System.IO.Path.GetFileName(s);
+                                string strDestFile = strTargetFolder + "\\" + strFileName;
+                                System.IO.File.Copy(s, strDestFile, true);
                             }
                             catch
                             {
