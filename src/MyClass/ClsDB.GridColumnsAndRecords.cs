@@ -232,14 +232,14 @@ namespace CalriTix.MyClass
             string[] drives = Environment.GetLogicalDrives();
             // The loop does not stop at the first match, so with several CD-ROM drives the one
             // listed last by GetLogicalDrives wins; for example, drives D and E give "E".
-            foreach (string foo in drives)
+            foreach (string driveName in drives)
             {
                 // Logical drive names look like "D:\"; Substring(0, 1) keeps only the letter "D",
                 // which is both passed to DriveInfo and returned.
-                DriveInfo DI = new DriveInfo(foo.Substring(0, 1));
+                DriveInfo DI = new DriveInfo(driveName.Substring(0, 1));
                 if (DI.DriveType == DriveType.CDRom)
                 {
-                    drive = foo.Substring(0, 1);
+                    drive = driveName.Substring(0, 1);
                 }
             }
             return drive;
@@ -254,12 +254,12 @@ namespace CalriTix.MyClass
             // list means none was found.
             System.Collections.ArrayList cdLst = new System.Collections.ArrayList();
             string[] drives = Environment.GetLogicalDrives();
-            foreach (string foo in drives)
+            foreach (string driveName in drives)
             {
-                DriveInfo DI = new DriveInfo(foo.Substring(0, 1));
+                DriveInfo DI = new DriveInfo(driveName.Substring(0, 1));
                 if (DI.DriveType == DriveType.CDRom)
                 {
-                    cdLst.Add(foo.Substring(0, 1));
+                    cdLst.Add(driveName.Substring(0, 1));
                 }
             }
             return cdLst;
@@ -457,7 +457,6 @@ namespace CalriTix.MyClass
                         sql1 = sql1 + ",'" + tblMaster.Rows[i]["category_code"].ToString().Replace("'", "''") + "'";
                         sql1 = sql1 + ",'" + tblMaster.Rows[i]["my_flg"].ToString().Replace("'", "''") + "'";
                         sql1 = sql1 + ",'" + tblMaster.Rows[i]["filename"].ToString().Replace("'", "''") + "'";
-                        tblMaster.Rows[i]["created"].ToString();
                         // created and modified are written via ToString without quote doubling, so
                         // their text depends on the column's type and the current culture; a NULL
                         // cell becomes ''.
@@ -620,8 +619,7 @@ namespace CalriTix.MyClass
                     psaveStr = pageNo;
                 }
                 //マスタの更新
-                string cnStrKyoka = GetConnectStringTeikyo(kyokaID);
-                using (SqlCeConnection cn = new SqlCeConnection(cnStrKyoka))
+                using (SqlCeConnection cn = new SqlCeConnection(cnStr))
                 {
                     try
                     {
@@ -696,7 +694,6 @@ namespace CalriTix.MyClass
                     psaveStr = pageNo;
                 }
                 //プロパティの更新
-                GetConnectStringTeikyo(kyokaID);
                 // Opens with cnStr from the start of the method, the same database as the first
                 // pass.
                 using (SqlCeConnection cn = new SqlCeConnection(cnStr))

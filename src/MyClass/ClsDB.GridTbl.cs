@@ -162,15 +162,15 @@ namespace CalriTix.MyClass
                 XmlDocument doc = new XmlDocument();
                 doc.Load(xmlFile);
 
-                string serasp = category;
+                string strCategory = category;
                 // Paths are joined with the full-width ＞ in SearchNode, so a half-width > in the
                 // caller's path is converted first; for example "A>B" becomes "A＞B" and can then
                 // match.
-                serasp = serasp.Replace(">", "＞");
+                strCategory = strCategory.Replace(">", "＞");
 
                 // The search starts from an empty prefix, so top-level Text values are compared
                 // without any leading separator.
-                SearchNode(doc.DocumentElement, "", serasp);
+                SearchNode(doc.DocumentElement, "", strCategory);
 
             }
             catch (System.Exception)
@@ -455,11 +455,10 @@ namespace CalriTix.MyClass
             {
                 string qid = dtb.Rows[i]["id"].ToString();
 
-                string strConnectionProp = strConnection;
 
                 // For each question, one connection reads its property values and a second, nested
                 // connection writes its grid row; both use the same connection string.
-                using (SqlCeConnection objConnection = new SqlCeConnection(strConnectionProp))
+                using (SqlCeConnection objConnection = new SqlCeConnection(strConnection))
                 {
 
                     try
@@ -736,10 +735,9 @@ namespace CalriTix.MyClass
 
                 string qid = dtb.Rows[i]["id"].ToString();
 
-                string strConnectionProp = strConnection;
 
 
-                using (SqlCeConnection objConnection = new SqlCeConnection(strConnectionProp))
+                using (SqlCeConnection objConnection = new SqlCeConnection(strConnection))
                 {
 
                     // Open is outside the try here too, so a failure to open throws to the caller
@@ -818,11 +816,10 @@ namespace CalriTix.MyClass
 
                         //一覧テーブルにデータを書き込む
 
-                        string strConnectionGrid = strConnection;
 
                         // The grid row is written on its own connection, opened and closed inside
                         // this iteration.
-                        using (SqlCeConnection objConnectionGrid = new SqlCeConnection(strConnectionGrid))
+                        using (SqlCeConnection objConnectionGrid = new SqlCeConnection(strConnection))
                         {
 
                             try
@@ -859,11 +856,10 @@ namespace CalriTix.MyClass
 
                         //uppdate = NULLとする
 
-                        string strConnectionKyoka = strConnection;
 
                         // A further connection clears the flag after the grid row has been
                         // written; a failure here returns -1 with that grid row already in place.
-                        using (SqlCeConnection objConnectionKyoka = new SqlCeConnection(strConnectionKyoka))
+                        using (SqlCeConnection objConnectionKyoka = new SqlCeConnection(strConnection))
                         {
 
                             try

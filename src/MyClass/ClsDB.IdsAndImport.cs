@@ -109,7 +109,7 @@ namespace CalriTix.MyClass
             string strConn = GetConnectStringKyoka(kyokaID);
             if (sw == 1) { strConn = GetConnectStringKyoka(kyokaID); } else { strConn = GetConnectStringTeikyo(kyokaID); }
 
-            string mondaiID = "100001";
+            string printID = "100001";
 
             using (SqlCeConnection con = new SqlCeConnection(strConn))
             {
@@ -132,11 +132,11 @@ namespace CalriTix.MyClass
                     {
                         if (myFlag == 1)
                         {
-                            mondaiID = "100001";
+                            printID = "100001";
                         }
                         else
                         {
-                            mondaiID = "200001";
+                            printID = "200001";
                         }
                     }
                     else
@@ -144,7 +144,7 @@ namespace CalriTix.MyClass
                         int id;
                         id = (int)obj;
                         id = id + 1;
-                        mondaiID = id.ToString();
+                        printID = id.ToString();
                     }
                 }
                 catch (SqlCeException err)
@@ -157,13 +157,13 @@ namespace CalriTix.MyClass
                 }
             }
 
-            return mondaiID;
+            return printID;
         }
 
         public static string GetPrintID(string kyokaID)
         {
             string strConn = GetConnectStringKyoka(kyokaID);
-            string mondaiID = "10001";
+            string printID = "10001";
 
             using (SqlCeConnection con = new SqlCeConnection(strConn))
             {
@@ -175,14 +175,14 @@ namespace CalriTix.MyClass
                     object obj = cmd.ExecuteScalar();
                     if (obj == DBNull.Value)
                     {
-                        mondaiID = "10001";
+                        printID = "10001";
                     }
                     else
                     {
                         int id;
                         id = (int)obj;
                         id = id + 1;
-                        mondaiID = id.ToString();
+                        printID = id.ToString();
                     }
                 }
                 catch (SqlCeException err)
@@ -195,7 +195,7 @@ namespace CalriTix.MyClass
                 }
             }
 
-            return mondaiID;
+            return printID;
         }
 
         /// <summary>

@@ -41,15 +41,15 @@ namespace CalriTix.MyClass
 
                     sqlstr = "UPDATE questions SET modified = @MODIFI Where id = @ID";
                     {
-                        SqlCeCommand withBlock = new SqlCeCommand(sqlstr, sqlCnn);
-                        List<SqlCeParameter> @params2 = new List<SqlCeParameter>();
-                        @params2.Add(new SqlCeParameter("@MODIFI", DateTime.Now));
-                        @params2.Add(new SqlCeParameter("@ID", strQuestionID));
-                        foreach (SqlCeParameter param2 in @params2)
+                        SqlCeCommand sqlcmd2 = new SqlCeCommand(sqlstr, sqlCnn);
+                        List<SqlCeParameter> params2 = new List<SqlCeParameter>();
+                        params2.Add(new SqlCeParameter("@MODIFI", DateTime.Now));
+                        params2.Add(new SqlCeParameter("@ID", strQuestionID));
+                        foreach (SqlCeParameter param2 in params2)
                         {
-                            withBlock.Parameters.Add(param2);
+                            sqlcmd2.Parameters.Add(param2);
                         }
-                        withBlock.ExecuteNonQuery();
+                        sqlcmd2.ExecuteNonQuery();
                     }
 
                 }
@@ -689,7 +689,7 @@ namespace CalriTix.MyClass
             }
 
 
-            string strConn = @Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\" + strUserID;
+            string strConn = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\" + strUserID;
 
             string strConnMy = "Data Source=" + strConn + "\\Repository.sdf;Password=;Persist Security Info=False";
             string strCurrent = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\Current";
@@ -1004,20 +1004,20 @@ namespace CalriTix.MyClass
         {
             string retrun = "";
 
-            string g_intKyoID = Globals.ThisAddIn.CurrentKyokaID;
+            string strKyokaID = Globals.ThisAddIn.CurrentKyokaID;
             string strUserID = Globals.ThisAddIn.UserID;
 
             //参照先のデータベース
-           string strMyConn = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + g_intKyoID + @"\" + Globals.ThisAddIn.UserID; 
+           string strMyConn = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\" + Globals.ThisAddIn.UserID; 
             
             string strConnMy = "Data Source=" + strMyConn + "\\Repository.sdf;Password=;Persist Security Info=False";
 
             //ダウンロード先指定
-            strMyConn = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + g_intKyoID + @"\Current";
+            strMyConn = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\Current";
             string strConnCurrent = "Data Source=" + strMyConn + "\\Repository.sdf;Password=;Persist Security Info=False";
 
             //簡易バックアップ----------
-            string strMyPath = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + g_intKyoID + @"\" + Globals.ThisAddIn.UserID;
+            string strMyPath = Globals.ThisAddIn.LocalPath + @"\SysavelES\" + strKyokaID + @"\" + Globals.ThisAddIn.UserID;
             string strMyBack = strMyPath + @"\BACK";
             string strFromPath = strMyPath + @"\Repository.sdf";
             string strToPath = strMyBack + @"\Repository.sdf";
