@@ -616,13 +616,13 @@ namespace CalriTix.UserForms
                 using (var fixedDocHelper = new System.Windows.Xps.Packaging.XpsDocument(tempDocumentPath.ToString(), System.IO.FileAccess.Read))
                 {
                     var fixedDocSequence = fixedDocHelper.GetFixedDocumentSequence();
-                    var dataset = fixedDocSequence.References;
+                    var references = fixedDocSequence.References;
 
-                    foreach (System.Windows.Documents.DocumentReference zaimondat in dataset)
+                    foreach (System.Windows.Documents.DocumentReference reference in references)
                     {
-                        var document = zaimondat.GetDocument(false);
-                        var metyou = fixedDocSequence.DocumentPaginator.PageCount;
-                        for (int j = 0; j < metyou; j++)
+                        var document = reference.GetDocument(false);
+                        var pageCount = fixedDocSequence.DocumentPaginator.PageCount;
+                        for (int j = 0; j < pageCount; j++)
                         {
                             System.Windows.Documents.FixedPage fixedPage =
                             (System.Windows.Documents.FixedPage)fixedDocSequence.DocumentPaginator.GetPage(j).Visual;
@@ -851,10 +851,10 @@ namespace CalriTix.UserForms
 
             stPrintName = "Prn";
 
-            string tempDocumentPath = stSaveID + "-" + stPrintName;
+            string stPreviewName = stSaveID + "-" + stPrintName;
 
             // プレビュー作成
-            CreatePrintPreview(stDevPath, tempDocumentPath, pathFile, wKamoku);
+            CreatePrintPreview(stDevPath, stPreviewName, pathFile, wKamoku);
 
             // プリント原本
             object newPath;
@@ -1010,13 +1010,13 @@ namespace CalriTix.UserForms
                 using (var fixedDocHelper = new System.Windows.Xps.Packaging.XpsDocument(tempDocumentPath.ToString(), System.IO.FileAccess.Read))
                 {
                     var fixedDocSequence = fixedDocHelper.GetFixedDocumentSequence();
-                    var dataset = fixedDocSequence.References;
+                    var references = fixedDocSequence.References;
 
-                    foreach (System.Windows.Documents.DocumentReference zaimondat in dataset)
+                    foreach (System.Windows.Documents.DocumentReference reference in references)
                     {
-                        var document = zaimondat.GetDocument(false);
-                        var metyou = fixedDocSequence.DocumentPaginator.PageCount;
-                        for (int j = 0; j < metyou; j++)
+                        var document = reference.GetDocument(false);
+                        var pageCount = fixedDocSequence.DocumentPaginator.PageCount;
+                        for (int j = 0; j < pageCount; j++)
                         {
                             System.Windows.Documents.FixedPage fixedPage =
                             (System.Windows.Documents.FixedPage)fixedDocSequence.DocumentPaginator.GetPage(j).Visual;
@@ -1235,10 +1235,10 @@ namespace CalriTix.UserForms
             docMon.Activate();
 
             string saveName = "Prn";
-            string tempDocumentPath = stSaveID + "-" + saveName;
+            string stPreviewName = stSaveID + "-" + saveName;
        
             // プレビュー作成
-            CreatePrintPreview(stDevPath, tempDocumentPath, pathFile, wKamoku);
+            CreatePrintPreview(stDevPath, stPreviewName, pathFile, wKamoku);
 
             // プリント原本
             object newPath;

@@ -524,10 +524,10 @@ namespace CalriTix.UserForms
                     {
                         cmd.Parameters.Add(param);
                     }
-                    object count = cmd.ExecuteScalar();
-                    if (count != null && count != DBNull.Value)
+                    object objOption = cmd.ExecuteScalar();
+                    if (objOption != null && objOption != DBNull.Value)
                     {
-                        strItems = count.ToString();
+                        strItems = objOption.ToString();
                     }
                     else
                     {

@@ -1141,8 +1141,6 @@ namespace CalriTix.UserForms
                 string strFolderSave = ClsDB.GetSaveFolder(mondaiID);
                 strFolder = strFolder + "\\" + strFolderSave;
 
-                string strFile = strFolder + "\\" + mondaiID + "-*";
-
                 string userName = System.Environment.UserDomainName + "\\" + System.Environment.UserName;
 
                 // The pattern id-* matches only names that start with the id and a hyphen: for id
