@@ -57,7 +57,7 @@ namespace CalriTix
                 MessageBox.Show("別のプリントを編集中です！" + Environment.NewLine + "編集中の文書を終了してください。", "編集中", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            string kyokaID;
+            string SYSAVELROOT;
             string SYSAVELSTS;
             string MSG;
             DialogResult ANS;
@@ -65,11 +65,11 @@ namespace CalriTix
             string SUSHIKI30;
             if (Globals.ThisAddIn.SetteiRead_F == false)
             {
-                kyokaID = MyClass.ClsDB.GetSysavelRoot();
+                SYSAVELROOT = MyClass.ClsDB.GetSysavelRoot();
                 SYSAVELSTS = MyClass.ClsDB.GetSettei("settings.txt");
                 if (SYSAVELSTS != "")
                 {
-                    if (Directory.Exists(kyokaID) == false)
+                    if (Directory.Exists(SYSAVELROOT) == false)
                     {
                         MSG = "啓林館システムフォルダが存在しません！" + Environment.NewLine + "提供データ保存フォルダから復旧しますか？";
                         ANS = MessageBox.Show(MSG, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -113,7 +113,7 @@ namespace CalriTix
                 MessageBox.Show(msg);
                 return;
             }
-            string kyokaID;
+            string SYSAVELROOT;
             string SYSAVELSTS;
             string MSG;
             DialogResult ANS;
@@ -121,11 +121,11 @@ namespace CalriTix
             string SUSHIKI30;
             if (Globals.ThisAddIn.SetteiRead_F == false)
             {
-                kyokaID = MyClass.ClsDB.GetSysavelRoot();
+                SYSAVELROOT = MyClass.ClsDB.GetSysavelRoot();
                 SYSAVELSTS = MyClass.ClsDB.GetSettei("settings.txt");
                 if (SYSAVELSTS != "")
                 {
-                    if (Directory.Exists(kyokaID) == false)
+                    if (Directory.Exists(SYSAVELROOT) == false)
                     {
                         MSG = "啓林館システムフォルダが存在しません！" + Environment.NewLine + "提供データ保存フォルダから復旧しますか？";
                         ANS = MessageBox.Show(MSG, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -163,7 +163,7 @@ namespace CalriTix
         #region "画像の挿入"
         private void button_PictuerInsert_Click(object sender, RibbonControlEventArgs e)
         {
-            string kyokaID;
+            string SYSAVELROOT;
             string SYSAVELSTS;
             string MSG;
             DialogResult ANS;
@@ -176,11 +176,11 @@ namespace CalriTix
             FolderBrowserDialog fld;
             if (Globals.ThisAddIn.SetteiRead_F == false)
             {
-                kyokaID = MyClass.ClsDB.GetSysavelRoot();
+                SYSAVELROOT = MyClass.ClsDB.GetSysavelRoot();
                 SYSAVELSTS = MyClass.ClsDB.GetSettei("settings.txt");
                 if (SYSAVELSTS != "")
                 {
-                    if (Directory.Exists(kyokaID) == false)
+                    if (Directory.Exists(SYSAVELROOT) == false)
                     {
                         MSG = "啓林館システムフォルダが存在しません！" + Environment.NewLine + "提供データ保存フォルダから復旧しますか？";
                         ANS = MessageBox.Show(MSG, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -305,17 +305,17 @@ namespace CalriTix
                 MessageBox.Show(msg);
                 return;
             }
-            string kyokaID;
+            string SYSAVELROOT;
             string SYSAVELSTS;
             string MSG;
             DialogResult ANS;
             if (Globals.ThisAddIn.SetteiRead_F == false)
             {
-                kyokaID = MyClass.ClsDB.GetSysavelRoot();
+                SYSAVELROOT = MyClass.ClsDB.GetSysavelRoot();
                 SYSAVELSTS = MyClass.ClsDB.GetSettei("settings.txt");
                 if (SYSAVELSTS != "")
                 {
-                    if (Directory.Exists(kyokaID) == false)
+                    if (Directory.Exists(SYSAVELROOT) == false)
                     {
                         MSG = "啓林館システムフォルダが存在しません！" + Environment.NewLine + "提供データ保存フォルダから復旧しますか？";
                         ANS = MessageBox.Show(MSG, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -348,17 +348,17 @@ namespace CalriTix
                 return;
             }
 
-            string kyokaID;
+            string SYSAVELROOT;
             string SYSAVELSTS;
             string MSG;
             DialogResult ANS;
             if (Globals.ThisAddIn.SetteiRead_F == false)
             {
-                kyokaID = MyClass.ClsDB.GetSysavelRoot();
+                SYSAVELROOT = MyClass.ClsDB.GetSysavelRoot();
                 SYSAVELSTS = MyClass.ClsDB.GetSettei("settings.txt");
                 if (SYSAVELSTS != "")
                 {
-                    if (Directory.Exists(kyokaID) == false)
+                    if (Directory.Exists(SYSAVELROOT) == false)
                     {
                         MSG = "啓林館システムフォルダが存在しません！" + Environment.NewLine + "提供データ保存フォルダから復旧しますか？";
                         ANS = MessageBox.Show(MSG, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -385,17 +385,17 @@ namespace CalriTix
         #region "管理者メニュー"
         private void button_KanriMenu_Click_1(object sender, RibbonControlEventArgs e)
         {
-            string kyokaID;
+            string SYSAVELROOT;
             string SYSAVELSTS;
             string MSG;
             DialogResult ANS;
             if (Globals.ThisAddIn.SetteiRead_F == false)
             {
-                kyokaID = MyClass.ClsDB.GetSysavelRoot();
+                SYSAVELROOT = MyClass.ClsDB.GetSysavelRoot();
                 SYSAVELSTS = MyClass.ClsDB.GetSettei("settings.txt");
                 if (SYSAVELSTS != "")
                 {
-                    if (Directory.Exists(kyokaID) == false)
+                    if (Directory.Exists(SYSAVELROOT) == false)
                     {
                         MSG = "啓林館システムフォルダが存在しません！" + Environment.NewLine + "提供データ保存フォルダから復旧しますか？";
                         ANS = MessageBox.Show(MSG, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);

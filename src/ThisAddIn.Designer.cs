@@ -216,10 +216,10 @@ namespace CalriTix
 					//プリント文書保存　整理あり
 					if (doc.Name.Contains("プリント"))
 					{
-						string docName = ClsWord.GetPanelName(doc.Name);
+						string panelName = ClsWord.GetPanelName(doc.Name);
 						if (!Globals.ThisAddIn.DocumentSave_F)
 						{
-							int retSavePrint = ClsWord.SavePrint(docName);
+							int retSavePrint = ClsWord.SavePrint(panelName);
 							if (retSavePrint == 0)
 							{
 								string message = "";
@@ -255,8 +255,8 @@ namespace CalriTix
 					{
 						if (!Globals.ThisAddIn.DocumentSave_F)
 						{
-							string docName = ClsWord.GetPanelName(doc.Name);
-							int retSaveQuestion = ClsWord.SaveQuestion(docName);
+							string panelName = ClsWord.GetPanelName(doc.Name);
+							int retSaveQuestion = ClsWord.SaveQuestion(panelName);
 							if (retSaveQuestion == 0)
 							{
 								string message = "";
