@@ -117,18 +117,16 @@ namespace CalriTixHost
                         var items = new FlowLayoutPanel { Location = new Point(6, 18), AutoSize = true, WrapContents = false };
                         foreach (RibbonButton item in group.Items.OfType<RibbonButton>())
                         {
-                            RibbonButton rb = item;
                             var b = new Button { AutoSize = true };
-                            b.Click += (s, e) => Run(rb.PerformClick);
-                            buttons[rb] = b;
+                            b.Click += (s, e) => Run(item.PerformClick);
+                            buttons[item] = b;
                             items.Controls.Add(b);
                         }
                         if (group.DialogLauncher != null)
                         {
-                            RibbonGroup g = group;
                             var launcher = new Button { Text = "↘", Width = 24 };
                             new ToolTip().SetToolTip(launcher, group.DialogLauncher.ScreenTip ?? "");
-                            launcher.Click += (s, e) => Run(g.PerformDialogLauncherClick);
+                            launcher.Click += (s, e) => Run(group.PerformDialogLauncherClick);
                             items.Controls.Add(launcher);
                         }
                         box.Controls.Add(items);
@@ -190,8 +188,7 @@ namespace CalriTixHost
                         // Word's × on a task pane hides it; the group's launcher can show it again.
                         var title = new Panel { Dock = DockStyle.Top, Height = 22 };
                         var hide = new Button { Text = "×", Dock = DockStyle.Right, Width = 24 };
-                        CustomTaskPane p = pane;
-                        hide.Click += (s, e) => Run(() => p.Visible = false);
+                        hide.Click += (s, e) => Run(() => pane.Visible = false);
                         title.Controls.Add(new Label { Text = pane.Title, Dock = DockStyle.Fill });
                         title.Controls.Add(hide);
                         frame.Controls.Add(title);
